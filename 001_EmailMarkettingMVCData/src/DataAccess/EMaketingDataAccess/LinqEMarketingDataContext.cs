@@ -23,11 +23,11 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess
 		partial void OnCreated();
 		
     /// <summary>
-    /// Reads the "dbEmailMarketting" connection string from config. If that entry is absent, the
-    /// indexer yields null and ToString throws.
+    /// Reads the "dbEmailMarketting" connection string from config and connects with the provider
+    /// its providerName names. If that entry is absent, ConnectionFactory throws.
     /// </summary>
     public LinqEMarketingDataContext() : 
-				base(global::System.Configuration.ConfigurationManager.ConnectionStrings["dbEmailMarketting"].ToString(), mappingSource)
+				base(global::EmailMarketting.MVC.Data.DataAccess.ConnectionFactory.CreateConnection("dbEmailMarketting"), mappingSource)
 		{
 			OnCreated();
 		}
@@ -157,6 +157,14 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess
 			get
 			{
 				return this.GetTable<E_SenMailChiTiet>();
+			}
+		}
+		
+		public System.Data.Linq.Table<PhanQuyenDataAccess.HT_User> HT_Users
+		{
+			get
+			{
+				return this.GetTable<PhanQuyenDataAccess.HT_User>();
 			}
 		}
 	}

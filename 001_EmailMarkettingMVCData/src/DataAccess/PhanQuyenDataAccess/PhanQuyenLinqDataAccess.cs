@@ -397,9 +397,10 @@ namespace EmailMarketting.MVC.Data.DataAccess.PhanQuyenDataAccess
 		
 		/// <summary>
 		/// Throws at construction if the config file has no connection string with this name.
+		/// Connects with the provider the connection string's providerName names.
 		/// </summary>
 		public LinqPhanQuyenDataContext() : 
-				base(global::System.Configuration.ConfigurationManager.ConnectionStrings["dbEmailMarketting"].ConnectionString, mappingSource)
+				base(global::EmailMarketting.MVC.Data.DataAccess.ConnectionFactory.CreateConnection("dbEmailMarketting"), mappingSource)
 		{
 			OnCreated();
 		}

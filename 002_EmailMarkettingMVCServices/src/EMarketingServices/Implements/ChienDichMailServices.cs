@@ -1,7 +1,6 @@
 using EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.Interface;
 using EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer;
 using EmailMarketting.MVC.Data.Models.EmailMarketing;
-using EmailMarketting.MVC.Data.Models.Taxonomy;
 using EmailMarketting.MVC.Services.EMarketingServices.Interface;
 using System;
 using System.Collections.Generic;

@@ -69,5 +69,48 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
                 return ex.ToString();
             }
         }
+
+        /// <summary>
+        /// One row per recipient of a send (E_SenMailChiTiet) that has history, with its campaign,
+        /// group name, address, sex and name, and its summed open and click counts.
+        /// </summary>
+        public IQueryable<LyLichEmail> ThongKeEmailMo()
+        {
+            var q = from l in _dataContext.E_LyLichEmails
+                    join s in _dataContext.E_SendMails on l.idSenMail equals s.id
+                    join ct in _dataContext.E_SenMailChiTiets on l.idSendMailChiTiet equals ct.id
+                    join n in _dataContext.E_SenMail_NhomEmails on ct.idSendMail_NhomEmail equals n.id
+                    group l by new { s.idChienDichMail, n.tenNhom, ct.id, ct.email, ct.Sex, ct.Name } into g
+                    select new LyLichEmail
+                    {
+                        ID = g.Key.id,
+                        idChienDich = g.Key.idChienDichMail,
+                        tenNhom = g.Key.tenNhom,
+                        email = g.Key.email,
+                        sex = g.Key.Sex,
+                        name = g.Key.Name,
+                        soLuongEmailMo = g.Sum(x => x.soLuongEmailMo) ?? 0,
+                        soLuongLinkMo = g.Sum(x => x.soLuongLinkMo) ?? 0
+                    };
+            return q;
+        }
+
+        /// <summary>
+        /// One row per clicked link (history rows with a url) of a campaign, with its click count.
+        /// </summary>
+        public IQueryable<LyLichEmail> ThongKeLinkMo()
+        {
+            var q = from l in _dataContext.E_LyLichEmails
+                    join s in _dataContext.E_SendMails on l.idSenMail equals s.id
+                    where l.url != null
+                    group l by new { s.idChienDichMail, l.url } into g
+                    select new LyLichEmail
+                    {
+                        idChienDich = g.Key.idChienDichMail,
+                        url = g.Key.url,
+                        soLuongLinkMo = g.Count()
+                    };
+            return q;
+        }
     }
 }

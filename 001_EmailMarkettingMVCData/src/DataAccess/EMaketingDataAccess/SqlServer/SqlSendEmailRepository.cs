@@ -406,5 +406,27 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
             _item.soLanGuiMail = item.soLanGui;
             _item.danhSachEmailLe = item.danhSachEmailLe;
         }
+
+        /// <summary>
+        /// Groups of the sends; a null idChienDich gives the groups of every campaign.
+        /// </summary>
+        public IQueryable<SendEmail_NhomEmail> FindAllSendEmail_NhomEmail(string idChienDich)
+        {
+            var items = from p in _dataContext.E_SenMail_NhomEmails select p;
+            if (idChienDich != null)
+                items = items.Where(p => p.idChienDichMail == idChienDich);
+            var dataContext = from p in items
+                              select new SendEmail_NhomEmail()
+                              {
+                                  ID = p.id,
+                                  tenNhom = p.tenNhom,
+                                  idSenEmail = p.idSenMail,
+                                  idNhomEmail = p.idNhomEmail,
+                                  isNhomEmail = p.isNhomEmail ?? false,
+                                  idChienDichMail = p.idChienDichMail,
+                                  soLuongEmail = (double)(p.soLuongEmail ?? 0)
+                              };
+            return dataContext;
+        }
     }
 }

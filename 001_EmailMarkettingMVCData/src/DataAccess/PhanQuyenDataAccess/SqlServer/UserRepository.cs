@@ -125,5 +125,54 @@ namespace EmailMarketting.MVC.Data.DataAccess.PhanQuyenDataAccess.SqlServer
                        };
             return user;
         }
+
+        /// <summary>
+        /// Users of group nhom; null or "" gives every user.
+        /// </summary>
+        public IQueryable<Users> GetListUser(string nhom)
+        {
+            if (string.IsNullOrEmpty(nhom))
+                return GetListUser();
+            return from m in _dataContext.HT_Users
+                   join t in _dataContext.HT_UserThuocNhoms on m.userId equals t.userId
+                   where t.maNhomUser == nhom
+                   select new Users
+                   {
+                       UserId = m.userId,
+                       UserName = m.userName,
+                       Password = m.password,
+                       Email = m.email,
+                       Telephone = m.telephone,
+                       Note = m.note,
+                       Status = (bool)m.status,
+                       hoTen = m.hoTen,
+                       chucDanh = m.chucDanh,
+                       NhomUsers = m.HT_UserThuocNhoms.Select(d => d.HT_NhomUser).ToList()
+                   };
+        }
+
+        /// <summary>
+        /// Users whose groups hold any right on the task.
+        /// </summary>
+        public IQueryable<Users> GetUserByMaCongViec(string maCongViec)
+        {
+            var users = (from m in _dataContext.HT_Users
+                         join t in _dataContext.HT_UserThuocNhoms on m.userId equals t.userId
+                         join q in _dataContext.HT_CongViecVaVuViecs on t.maNhomUser equals q.maNhomUser
+                         where q.maCongViec == maCongViec
+                         select m).Distinct();
+            return from m in users
+                   select new Users
+                   {
+                       UserId = m.userId,
+                       UserName = m.userName,
+                       Email = m.email,
+                       Telephone = m.telephone,
+                       Note = m.note,
+                       Status = (bool)m.status,
+                       hoTen = m.hoTen,
+                       chucDanh = m.chucDanh
+                   };
+        }
     }
 }

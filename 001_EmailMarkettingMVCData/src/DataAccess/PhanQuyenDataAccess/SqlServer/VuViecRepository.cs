@@ -1,4 +1,5 @@
 using System.Linq;
+using EmailMarketting.MVC.Data.Models.PhanQuyen;
 using EmailMarketting.MVC.Data.DataAccess.PhanQuyenDataAccess.Interface;
 
 namespace EmailMarketting.MVC.Data.DataAccess.PhanQuyenDataAccess.SqlServer
@@ -54,6 +55,41 @@ namespace EmailMarketting.MVC.Data.DataAccess.PhanQuyenDataAccess.SqlServer
                                                                                     congViec_VuViec = congViec_VuViec
                                                 }).Where(joined => ((joined.congViec_VuViec.maCongViec == maCongViec) && (joined.congViec_VuViec.maNhomUser == maNhomUser)))
                                                                                         .Select(joined => joined.vuViec);
+        }
+
+        /// <summary>
+        /// Actions the user holds on the task through any of their groups; an action granted by
+        /// several groups appears once per group.
+        /// </summary>
+        public IQueryable<HT_VuViec> GetVuViecByCongViecVaUserName(string maCongViec, string userName)
+        {
+            return from u in _dataContext.HT_Users
+                   join t in _dataContext.HT_UserThuocNhoms on u.userId equals t.userId
+                   join q in _dataContext.HT_CongViecVaVuViecs on t.maNhomUser equals q.maNhomUser
+                   join v in _dataContext.HT_VuViecs on q.maVuViec equals v.maVuViec
+                   where u.userName == userName && q.maCongViec == maCongViec
+                   select v;
+        }
+
+        /// <summary>
+        /// Users whose groups hold any of the given actions on the task, each once.
+        /// </summary>
+        public IQueryable<Users> GetUsersByMaCongViec(string[] maVuViecs, string maCongViec)
+        {
+            var users = (from u in _dataContext.HT_Users
+                         join t in _dataContext.HT_UserThuocNhoms on u.userId equals t.userId
+                         join q in _dataContext.HT_CongViecVaVuViecs on t.maNhomUser equals q.maNhomUser
+                         where q.maCongViec == maCongViec && maVuViecs.Contains(q.maVuViec)
+                         select u).Distinct();
+            return from u in users
+                   select new Users
+                   {
+                       UserId = u.userId,
+                       UserName = u.userName,
+                       Email = u.email,
+                       hoTen = u.hoTen,
+                       chucDanh = u.chucDanh
+                   };
         }
     }
 }

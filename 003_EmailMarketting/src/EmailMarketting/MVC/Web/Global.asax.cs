@@ -19,23 +19,25 @@ namespace EmailMarketting.MVC.Web
             routes.IgnoreRoute("{resource}.axd/{*pathInfo}");
 
             routes.MapRoute(
-                "Default", // Route name
-                "{controller}/{action}/{id}", // URL with parameters
-                new { controller = "Index", action = "" } // Parameter defaults
-              
-            );
-
-            routes.MapRoute(
                "Root", // Route name
            "", // URL with parameters
                  new { controller = "Home", action = "LogOn", id = "" } // Parameter defaults
              
            );
+
+            routes.MapRoute(
+                "Default", // Route name
+                "{controller}/{action}/{id}", // URL with parameters
+                new { controller = "Index", action = "", id = UrlParameter.Optional } // Parameter defaults
+              
+            );
+
            
         }
 
         protected void Application_Start()
         {
+            RegisterGlobalFilters(GlobalFilters.Filters);
             RegisterRoutes(RouteTable.Routes);
             ViewEngines.Engines.Add(new ErpViewEngine());
 

@@ -2,19 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.Mvc;
-using EmailMarketting.MVC.Web.Models;
 using EmailMarketting.MVC.Services.PhanQuyenServices.Interface;
 using EmailMarketting.MVC.Services.PhanQuyenServices.Implements;
 using EmailMarketting.MVC.Data.Models.PhanQuyen;
 using System.Web.Security;
 using ValneTec.MVC.DravoZa.Data.Common;
-using EmailMarketting.MVC.Services.CommonServices;
-using EmailMarketting.MVC.Services.CommonServices.Interface;
 using EmailMarketting.MVC.Data.DataAccess.PhanQuyenDataAccess;
-using ValneTec.MVC.DravoZa.CommonUtilities;
-using EmailMarketting.MVC.Services.AmazonEmail.Mvc.Implements;
-using EmailMarketting.MVC.Services.CommonServices.Implements;
 using System.Net.Mail;
+using MelteRen.EmailMaketing.Helper;
 
 
 namespace EmailMarketting.MVC.Web.Controllers
@@ -179,7 +174,13 @@ namespace EmailMarketting.MVC.Web.Controllers
         }
         public bool SendMail(Users userCheck)
         {
-            return true;
+            EmailHelper mail = new EmailHelper();
+            mail.displayName = "Email Marketing";
+            mail.fromEmail = System.Configuration.ConfigurationManager.AppSettings["EmailSender"];
+            mail.toEmail = userCheck.Email;
+            mail.subject = "Mật khẩu đăng nhập";
+            mail.body = "Tên đăng nhập: " + userCheck.UserName + "<br/>Mật khẩu: " + CryptorEngine.Decrypt(userCheck.Password, true);
+            return mail.Sendmail() == string.Empty;
         }
 
         public void UpdateModel(FormCollection collection)

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using EmailMarketting.MVC.Web.Helper;
-using EmailMarketting.MVC.Data.Common;
 using EmailMarketting.MVC.Data.Models.EmailMarketing;
 using EmailMarketting.MVC.Services.EMarketingServices.Interface;
 using EmailMarketting.MVC.Services.EMarketingServices.Implements;

@@ -5,7 +5,6 @@ using EmailMarketting.MVC.Services.PhanQuyenServices.Interface;
 using EmailMarketting.MVC.Services.PhanQuyenServices.Implements;
 using EmailMarketting.MVC.Data.DataAccess.PhanQuyenDataAccess;
 using System.Linq;
-using EmailMarketting.MVC.Services.CommonFunction;
 
 namespace EmailMarketting.MVC.Web.Controllers.ModulePhanQuyen
 {

@@ -7,7 +7,6 @@ using EmailMarketting.MVC.Services.PhanQuyenServices.Interface;
 using EmailMarketting.MVC.Services.PhanQuyenServices.Implements;
 using System.Transactions;
 using EmailMarketting.MVC.Data.DataAccess.PhanQuyenDataAccess;
-using EmailMarketting.Utils.Web;
 using EmailMarketting.MVC.Data.Models.PhanQuyen;
 
 namespace EmailMarketting.MVC.Web.Controllers.ModulePhanQuyen

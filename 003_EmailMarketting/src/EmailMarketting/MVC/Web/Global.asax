@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="EmailMarketting.MVC.Web.MvcApplication" Language="C#" %>
