@@ -1,9 +1,11 @@
 // Stand-in for SQL Server over PostgreSQL, for this project only (SQL Server cannot be had here).
-// A small ADO.NET provider: LINQ to SQL sees a SQL Server 2008 connection and sends T-SQL; the
-// command rewrites that T-SQL into PostgreSQL and runs it through Npgsql; the reader's typed getters
-// convert the values PostgreSQL returns into the types LINQ to SQL asks for.
-// Schema conventions it relies on (001_EmailMarkettingMVCData/sql/schema.sql): Bit columns are
-// stored as integer 0/1, and an operator text + text (concatenation) exists for T-SQL string "+".
+// A small ADO.NET provider registered as "SqlServerStandIn": LINQ to SQL sees a SQL Server 2008
+// connection (ServerVersion 10.50.1600, MultipleActiveResultSets) and sends T-SQL; the command
+// rewrites it into PostgreSQL (TSql.Rewrite) and runs it through Npgsql over the same connection
+// string; the reader's typed getters convert the values PostgreSQL returns into the types LINQ to
+// SQL asks for. Schema conventions it relies on (001_EmailMarkettingMVCData/sql/schema.sql): Bit
+// columns are integer 0/1 (bool parameters are sent as 0/1), and an operator text + text
+// (concatenation) exists, so T-SQL string "+" is left as it is.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -27,8 +29,17 @@ namespace SqlServerStandIn
     public sealed class StandInConnection : DbConnection
     {
         internal readonly NpgsqlConnection Inner = new NpgsqlConnection();
+        internal StandInDataReader Active; // the open reader still streaming from Inner
+        private static readonly Regex Mars = new Regex(@";?\s*MultipleActiveResultSets\s*=\s*\w+", RegexOptions.IgnoreCase);
 
-        public override string ConnectionString { get { return Inner.ConnectionString; } set { Inner.ConnectionString = value; } }
+        // LINQ to SQL reads MultipleActiveResultSets from here: with it, nested queries run while an
+        // outer reader is open (the reader then buffers itself) instead of LINQ to SQL buffering the
+        // outer rows into a DataTable, whose getters do not convert types.
+        public override string ConnectionString
+        {
+            get { return Inner.ConnectionString + ";MultipleActiveResultSets=True"; }
+            set { Inner.ConnectionString = Mars.Replace(value ?? "", ""); }
+        }
         public override string Database { get { return Inner.Database; } }
         public override string DataSource { get { return Inner.DataSource; } }
         // SQL Server 2008 R2: LINQ to SQL then generates SQL Server 2008 T-SQL.
@@ -37,7 +48,7 @@ namespace SqlServerStandIn
         protected override DbProviderFactory DbProviderFactory { get { return SqlServerStandInFactory.Instance; } }
         public override void ChangeDatabase(string databaseName) { Inner.ChangeDatabase(databaseName); }
         public override void Open() { Inner.Open(); }
-        public override void Close() { Inner.Close(); }
+        public override void Close() { Active = null; Inner.Close(); }
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
         {
             return new StandInTransaction(this, Inner.BeginTransaction(isolationLevel == IsolationLevel.Unspecified ? IsolationLevel.ReadCommitted : isolationLevel));
@@ -115,7 +126,9 @@ namespace SqlServerStandIn
 
         private NpgsqlCommand Build()
         {
-            var npg = new NpgsqlCommand(TSql.Rewrite(CommandType, CommandText, parameters.Items), ((StandInConnection)DbConnection).Inner);
+            var connection = (StandInConnection)DbConnection;
+            if (connection.Active != null) connection.Active.Detach();
+            var npg = new NpgsqlCommand(TSql.Rewrite(CommandType, CommandText, parameters.Items), connection.Inner);
             npg.CommandTimeout = CommandTimeout;
             if (DbTransaction != null) npg.Transaction = ((StandInTransaction)DbTransaction).Inner;
             foreach (DbParameter p in parameters.Items)
@@ -131,7 +144,10 @@ namespace SqlServerStandIn
 
         public override int ExecuteNonQuery() { using (var c = Build()) return c.ExecuteNonQuery(); }
         public override object ExecuteScalar() { using (var c = Build()) return c.ExecuteScalar(); }
-        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return new StandInDataReader(Build().ExecuteReader(behavior)); }
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
+        {
+            return new StandInDataReader((StandInConnection)DbConnection, Build().ExecuteReader(behavior));
+        }
     }
 
     /// <summary>Rewrites the T-SQL that LINQ to SQL emits into PostgreSQL.</summary>
@@ -250,8 +266,19 @@ namespace SqlServerStandIn
                       .Append(") * INTERVAL '1 ").Append(part == "ms" ? "millisecond" : part).Append("')");
                     i = c;
                 }
+                else if (call && Is(t, i, "DATEPART"))
+                {
+                    int c = Close(t, n);
+                    List<int> commas = Commas(t, n, c);
+                    string part = string.Concat(t.GetRange(n + 1, commas[0] - n - 1)).Trim().ToLowerInvariant();
+                    string e = Sub(t, commas[0] + 1, c);
+                    if (part == "weekday" || part == "dw") sb.Append("(CAST(EXTRACT(dow FROM ").Append(e).Append(") AS integer) + 1)"); // Sunday = 1
+                    else sb.Append("CAST(EXTRACT(").Append(part == "dayofyear" ? "doy" : part).Append(" FROM ").Append(e).Append(") AS integer)");
+                    i = c;
+                }
                 else if (call && Is(t, i, "GETDATE")) { sb.Append("LOCALTIMESTAMP"); i = Close(t, n); }
                 else if (Is(t, i, "SCOPE_IDENTITY")) sb.Append("lastval");
+                else if (Is(t, i, "@@DATEFIRST")) sb.Append("7"); // SQL Server's default: weeks start on Sunday
                 else if (Is(t, i, "LEN")) sb.Append("LENGTH");
                 else if (Is(t, i, "COUNT_BIG")) sb.Append("COUNT");
                 else if (Is(t, i, "OUTER") && Is(t, n, "APPLY")) { sb.Append("LEFT JOIN LATERAL"); i = n; Apply(t, ref i, sb, true); }
@@ -307,29 +334,70 @@ namespace SqlServerStandIn
         }
     }
 
+    // Streams from Npgsql; when another command runs on the connection while it is open (LINQ to SQL
+    // runs nested queries per row, as with MultipleActiveResultSets), it reads its remaining rows
+    // into memory first. Typed getters convert, whichever way the value is held.
     public sealed class StandInDataReader : DbDataReader
     {
-        private readonly NpgsqlDataReader inner;
+        private readonly StandInConnection connection;
+        private NpgsqlDataReader inner;
+        private List<object[]> rows;
+        private string[] names;
+        private Type[] types;
+        private int pos = -1;
+        private bool onRow, closed;
 
-        internal StandInDataReader(NpgsqlDataReader inner) { this.inner = inner; }
+        internal StandInDataReader(StandInConnection connection, NpgsqlDataReader inner) { this.connection = connection; this.inner = inner; connection.Active = this; }
 
-        public override int Depth { get { return inner.Depth; } }
-        public override int FieldCount { get { return inner.FieldCount; } }
-        public override bool HasRows { get { return inner.HasRows; } }
-        public override bool IsClosed { get { return inner.IsClosed; } }
-        public override int RecordsAffected { get { return inner.RecordsAffected; } }
+        internal void Detach()
+        {
+            names = new string[inner.FieldCount];
+            types = new Type[names.Length];
+            for (int i = 0; i < names.Length; i++) { names[i] = inner.GetName(i); types[i] = inner.GetFieldType(i); }
+            rows = new List<object[]>();
+            for (bool row = onRow; row; row = inner.Read())
+            {
+                var values = new object[names.Length];
+                inner.GetValues(values);
+                rows.Add(values);
+            }
+            pos = onRow ? 0 : -1;
+            inner.Dispose();
+            inner = null;
+            connection.Active = null;
+        }
+
+        public override int Depth { get { return 0; } }
+        public override int FieldCount { get { return inner != null ? inner.FieldCount : names.Length; } }
+        public override bool HasRows { get { return inner != null ? inner.HasRows : rows.Count > 0; } }
+        public override bool IsClosed { get { return closed; } }
+        public override int RecordsAffected { get { return inner != null ? inner.RecordsAffected : -1; } }
         public override object this[int ordinal] { get { return GetValue(ordinal); } }
         public override object this[string name] { get { return GetValue(GetOrdinal(name)); } }
-        public override bool Read() { return inner.Read(); }
-        public override bool NextResult() { return inner.NextResult(); }
-        public override void Close() { inner.Close(); }
-        public override string GetName(int ordinal) { return inner.GetName(ordinal); }
-        public override int GetOrdinal(string name) { return inner.GetOrdinal(name); }
-        public override string GetDataTypeName(int ordinal) { return inner.GetDataTypeName(ordinal); }
-        public override Type GetFieldType(int ordinal) { return inner.GetFieldType(ordinal); }
-        public override object GetValue(int ordinal) { return inner.GetValue(ordinal); }
-        public override int GetValues(object[] values) { return inner.GetValues(values); }
-        public override bool IsDBNull(int ordinal) { return inner.IsDBNull(ordinal); }
+        public override bool Read() { return onRow = inner != null ? inner.Read() : ++pos < rows.Count; }
+        public override bool NextResult() { return inner != null && inner.NextResult(); }
+        public override void Close()
+        {
+            closed = true;
+            if (inner != null) { inner.Close(); connection.Active = null; }
+        }
+        public override string GetName(int ordinal) { return inner != null ? inner.GetName(ordinal) : names[ordinal]; }
+        public override int GetOrdinal(string name)
+        {
+            if (inner != null) return inner.GetOrdinal(name);
+            int i = Array.IndexOf(names, name);
+            return i >= 0 ? i : Array.FindIndex(names, n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase));
+        }
+        public override string GetDataTypeName(int ordinal) { return GetFieldType(ordinal).Name; }
+        public override Type GetFieldType(int ordinal) { return inner != null ? inner.GetFieldType(ordinal) : types[ordinal]; }
+        public override object GetValue(int ordinal) { return inner != null ? inner.GetValue(ordinal) : rows[pos][ordinal]; }
+        public override int GetValues(object[] values)
+        {
+            int n = Math.Min(values.Length, FieldCount);
+            for (int i = 0; i < n; i++) values[i] = GetValue(i);
+            return n;
+        }
+        public override bool IsDBNull(int ordinal) { return GetValue(ordinal) is DBNull; }
         public override IEnumerator GetEnumerator() { return new DbEnumerator(this); }
         public override bool GetBoolean(int ordinal) { return Convert.ToBoolean(GetValue(ordinal)); }
         public override byte GetByte(int ordinal) { return Convert.ToByte(GetValue(ordinal)); }
@@ -343,8 +411,22 @@ namespace SqlServerStandIn
         public override int GetInt32(int ordinal) { return Convert.ToInt32(GetValue(ordinal)); }
         public override long GetInt64(int ordinal) { return Convert.ToInt64(GetValue(ordinal)); }
         public override string GetString(int ordinal) { return Convert.ToString(GetValue(ordinal)); }
-        public override long GetBytes(int ordinal, long dataOffset, byte[] buffer, int bufferOffset, int length) { return inner.GetBytes(ordinal, dataOffset, buffer, bufferOffset, length); }
-        public override long GetChars(int ordinal, long dataOffset, char[] buffer, int bufferOffset, int length) { return inner.GetChars(ordinal, dataOffset, buffer, bufferOffset, length); }
-        protected override void Dispose(bool disposing) { if (disposing) inner.Dispose(); base.Dispose(disposing); }
+        public override long GetBytes(int ordinal, long dataOffset, byte[] buffer, int bufferOffset, int length)
+        {
+            var bytes = (byte[])GetValue(ordinal);
+            if (buffer == null) return bytes.Length;
+            int n = (int)Math.Min(length, bytes.Length - dataOffset);
+            Array.Copy(bytes, dataOffset, buffer, bufferOffset, n);
+            return n;
+        }
+        public override long GetChars(int ordinal, long dataOffset, char[] buffer, int bufferOffset, int length)
+        {
+            string text = GetString(ordinal);
+            if (buffer == null) return text.Length;
+            int n = (int)Math.Min(length, text.Length - dataOffset);
+            text.CopyTo((int)dataOffset, buffer, bufferOffset, n);
+            return n;
+        }
+        protected override void Dispose(bool disposing) { if (disposing) Close(); base.Dispose(disposing); }
     }
 }

@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using EmailMarketting.MVC.Data.DataAccess.PhanQuyenDataAccess;
+using EmailMarketting.MVC.Services.PhanQuyenServices.Implements;
+using ValneTec.MVC.DravoZa.Data.Common;
+
+namespace EmailMarketting.Tests
+{
+    /// <summary>Rows the tests make for themselves in the database run.sh prepares.</summary>
+    public static class TestData
+    {
+        private static int _counter;
+
+        public static string Unique(string prefix)
+        {
+            return prefix + (DateTime.Now.Ticks / 10000 % 100000000) + System.Threading.Interlocked.Increment(ref _counter);
+        }
+
+        public static HT_User CreateUser(string userName, string password, string email, params string[] nhoms)
+        {
+            var services = new UserServices();
+            var user = new HT_User { userName = userName, password = CryptorEngine.Encrypt(password, true), email = email, status = true, hoTen = userName };
+            services.Insert(user);
+            services.SaveChange();
+            services.InsertNhom(user, nhoms);
+            return user;
+        }
+
+        public static string WebRoot
+        {
+            get { return Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../003_EmailMarketting/src/EmailMarketting/MVC/Web")); }
+        }
+    }
+}
