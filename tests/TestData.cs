@@ -4,6 +4,8 @@ using EmailMarketting.MVC.Data.DataAccess.PhanQuyenDataAccess;
 using EmailMarketting.MVC.Services.PhanQuyenServices.Implements;
 using ValneTec.MVC.DravoZa.Data.Common;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace EmailMarketting.Tests
 {
     /// <summary>Rows the tests make for themselves in the database run.sh prepares.</summary>

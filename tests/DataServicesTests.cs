@@ -1,0 +1,82 @@
+using System;
+using System.Linq;
+using EmailMarketting.MVC.Data.Models.EmailMarketing;
+using EmailMarketting.MVC.Services.EMarketingServices.Implements;
+using EmailMarketting.MVC.Services.PhanQuyenServices.Implements;
+using ValneTec.MVC.DravoZa.Data.Common;
+using Xunit;
+
+namespace EmailMarketting.Tests
+{
+    /// <summary>The database jobs through the services, in-process, on the stand-in over PostgreSQL.</summary>
+    public class DataServicesTests
+    {
+        [Fact]
+        public void ValidateUser_ReturnsTheUserWithGroups_AndTheMenuComesFromTheStoredFunction()
+        {
+            var services = new UserServices();
+            var admin = services.ValidateUser("admin", CryptorEngine.Encrypt("admin@123", true));
+            Assert.NotNull(admin);
+            Assert.Contains(admin.NhomUsers, n => n.maNhomUser == "ADMIN");
+            Assert.Null(services.ValidateUser("admin", CryptorEngine.Encrypt("sai", true)));
+            var menu = services.GetCongViecByUser("admin").Select(c => c.maCongViec).ToList();
+            Assert.Contains("GoiEmail", menu);
+            Assert.Contains("CapQuyenTruyCap", menu);
+            Assert.Equal(9, menu.Count);
+        }
+
+        [Fact]
+        public void Rights_AreTheGroupsGrantedTasks_AndNoneWithoutAGroup()
+        {
+            var services = new VuViecServices();
+            var granted = services.GetVuViecByCongViecVaUserName("GoiEmail", "admin").Select(v => v.maVuViec).OrderBy(v => v);
+            Assert.Equal(new[] { "001", "002", "003", "004" }, granted);
+            string name = TestData.Unique("rights");
+            TestData.CreateUser(name, "x", name + "@x.vn");
+            Assert.Empty(services.GetVuViecByCongViecVaUserName("GoiEmail", name));
+        }
+
+        [Fact]
+        public void Packages_RoundTrip_WithPaging()
+        {
+            var services = new GoiEmailServices();
+            string id = TestData.Unique("GE");
+            int total = services.GetTotalRecord();
+            Assert.Null(services.Insert(new GoiEmail { ID = id, Goi = "Gói thử", ThoiGian = 30, ChiPhiKhoiTao = 1000, ChiPhiHieuQua = 5, ChiPhiChuaVAT = 900, SoLuongEmailDuocMo = 200 }));
+            Assert.Equal(total + 1, services.GetTotalRecord());
+            Assert.Contains(Enumerable.Range(0, total / 20 + 1).SelectMany(p => services.GetList(p * 20, 20)), g => g.ID == id);
+            Assert.Single(services.GetList(total, 20));
+            var goi = services.GetGoiEmail(id);
+            Assert.Equal("Gói thử", goi.Goi);
+            goi.Goi = "Gói sửa";
+            goi.ThoiGian = 60;
+            Assert.Null(services.Update(goi));
+            Assert.Equal(60, services.GetGoiEmail(id).ThoiGian);
+            Assert.Null(services.Remove(new[] { id }));
+            Assert.Null(services.GetGoiEmail(id));
+        }
+
+        [Fact]
+        public void CampaignList_CarriesCustomerPackageAndCounters()
+        {
+            var goiServices = new GoiEmailServices();
+            string idGoi = TestData.Unique("GE");
+            Assert.Null(goiServices.Insert(new GoiEmail { ID = idGoi, Goi = "Gói CD", ThoiGian = 30, ChiPhiKhoiTao = 0, ChiPhiHieuQua = 0, ChiPhiChuaVAT = 0, SoLuongEmailDuocMo = 100 }));
+            var services = new ChienDichMailServices();
+            string id = TestData.Unique("CDT");
+            Assert.Null(services.Insert(new ChienDichMail
+            {
+                ID = id, TenChienDich = "Chiến dịch thử", NoiDungChienDich = "Nội dung", NgayBatDau = DateTime.Today,
+                NgayKetThuc = DateTime.Today.AddDays(7), KhachHang = new KhachHang { ID = "KH001" }, SoLuong = 50,
+                GoiEmail = new GoiEmail { ID = idGoi }, ReplyTo = "reply@x.vn"
+            }));
+            var listed = services.GetList(0, services.GetTotalRecord()).Single(c => c.ID == id);
+            Assert.Equal("Chiến dịch thử", listed.TenChienDich);
+            Assert.Equal("KH001", listed.KhachHang.ID);
+            Assert.Equal(idGoi, listed.GoiEmail.ID);
+            Assert.Equal(0, listed.soLuongEmailDaGui);
+            Assert.Equal(0, listed.soLuongEmailMo);
+            Assert.Null(services.Remove(new[] { id }));
+        }
+    }
+}
