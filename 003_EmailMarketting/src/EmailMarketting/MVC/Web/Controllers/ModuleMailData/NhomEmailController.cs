@@ -98,7 +98,7 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleMailData
                     Built2Save(coll, true);
                     hasValue = _services.Insert(nhomEmail);
                     if (string.IsNullOrEmpty(hasValue))
-                        return RedirectToAction("Edit", new { @id = nhomEmail.ID, @isPaging = 1 });
+                        return RedirectToAction("Edit", new { @idNhomEmail = nhomEmail.ID, @isPaging = 1 });
                     ViewBag.error = hasValue;
                     return View("Error");
                 }
@@ -136,7 +136,7 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleMailData
                 Built2Save(coll, false);
                 hasValue = _services.Update(nhomEmail);
                 if (string.IsNullOrEmpty(hasValue))
-                    return RedirectToAction("Edit", new { @id = nhomEmail.ID, @isPaging = 1 });
+                    return RedirectToAction("Edit", new { @idNhomEmail = nhomEmail.ID, @isPaging = 1 });
                 ViewBag.error = hasValue;
                 return View("Error");
             }
@@ -194,7 +194,7 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleMailData
 
                 hasValue = _services.InsertDetails(lstNew);
                 if (string.IsNullOrEmpty(hasValue))
-                    return RedirectToAction("Edit", new { @id = coll.Get("idNhomEmail"), @isPaging = 1 });
+                    return RedirectToAction("Edit", new { @idNhomEmail = coll.Get("idNhomEmail"), @isPaging = 1 });
                 ViewBag.Message = hasValue;
                 return View("Error");
             }
@@ -313,7 +313,7 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleMailData
 
                     hasValue = _services.InsertDetails(lstNew);
                     if (string.IsNullOrEmpty(hasValue))
-                        return RedirectToAction("Edit", new { @id = coll.Get("idNhomEmail"), @isPaging = 1 });
+                        return RedirectToAction("Edit", new { @idNhomEmail = coll.Get("idNhomEmail"), @isPaging = 1 });
                     ViewBag.Message = hasValue;
                     return View("Error");
                 }

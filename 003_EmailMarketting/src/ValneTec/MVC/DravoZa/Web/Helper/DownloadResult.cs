@@ -21,7 +21,7 @@ namespace ValneTec.MVC.DravoZa.Web.Helper
                 context.HttpContext.Response.AddHeader("content-disposition", "attachment; filename=" + FileDownloadName);
 
             }
-            context.HttpContext.Response.TransmitFile(VirtualPath);
+            context.HttpContext.Response.TransmitFile(context.HttpContext.Server.MapPath(VirtualPath));
         }
     }
 }
