@@ -17,7 +17,7 @@ namespace EmailMarketting.Tests
             Assert.Equal("/Home/Index", site.FinalPath);
             Assert.Contains("Đăng xuất (admin)", home);
             Assert.Contains("/GoiEmail/Index", home);
-            Assert.Contains("/PhanQuyen/Index", home);
+            Assert.Contains("/GroupUsers/Index", home);
 
             foreach (var bad in new[] { new[] { "admin", "sai" }, new[] { "", "admin@123" } })
             {

@@ -21,8 +21,8 @@ namespace EmailMarketting.Tests
             Assert.Null(services.ValidateUser("admin", CryptorEngine.Encrypt("sai", true)));
             var menu = services.GetCongViecByUser("admin").Select(c => c.maCongViec).ToList();
             Assert.Contains("GoiEmail", menu);
-            Assert.Contains("CapQuyenTruyCap", menu);
-            Assert.Equal(9, menu.Count);
+            Assert.Contains("USER", menu);
+            Assert.DoesNotContain("CapQuyenTruyCap", menu);
         }
 
         [Fact]

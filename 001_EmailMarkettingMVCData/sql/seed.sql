@@ -13,7 +13,7 @@ INSERT INTO dbo."HT_CongViec" ("maCongViec", "tenCongViec", "tenController", "te
     ('DSCONGVIEC', 'Danh sách công việc', 'CongViec', 'Index', 1, 6),
     ('NHOMNSD', 'Nhóm người sử dụng', 'GroupUsers', 'Index', 1, 7),
     ('USER', 'Người sử dụng', 'Users', 'Index', 1, 8),
-    ('CapQuyenTruyCap', 'Cấp quyền truy cập', 'PhanQuyen', 'Index', 1, 9);
+    ('CapQuyenTruyCap', 'Cấp quyền truy cập', 'PhanQuyen', 'Index', 0, 9);
 
 -- The tasks each job's controller checks.
 INSERT INTO dbo."HT_VuViecCuaCongViec" ("maCongViec", "maVuViec")

@@ -74,7 +74,7 @@ namespace EmailMarketting.MVC.Web.Controllers.ModulePhanQuyen
             int page = id ?? 0;
             int pageIndex = page == 0 ? 1 : page;
             int totalRecord = _userServices.GetTotalUsers(nhom);
-            PagingController("/GroupUsers.mvc/NhanVienDetails", totalRecord, pageIndex, "?nhom=" + nhom);
+            PagingController("/GroupUsers/NhanVienDetails", totalRecord, pageIndex, "?nhom=" + nhom);
 
             #region Tạo danh sách phân nhóm
             List<Users> lstUser = _userServices.GetListUser(start, offset, nhom);
@@ -294,7 +294,7 @@ namespace EmailMarketting.MVC.Web.Controllers.ModulePhanQuyen
             if(!String.IsNullOrEmpty(search))
                 filter = filter + "&search=" + search;
 
-            PagingController("/GroupUsers.mvc/ViewListNhanVien", totalRecord, pageIndex, filter,true);
+            PagingController("/GroupUsers/ViewListNhanVien", totalRecord, pageIndex, filter,true);
 
             #region Tạo danh sách phân nhóm
             List<Users> lstUser = _userServices.GetListUser(start, offset, "",search);
