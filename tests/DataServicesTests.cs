@@ -63,7 +63,7 @@ namespace EmailMarketting.Tests
             string idGoi = TestData.Unique("GE");
             Assert.Null(goiServices.Insert(new GoiEmail { ID = idGoi, Goi = "Gói CD", ThoiGian = 30, ChiPhiKhoiTao = 0, ChiPhiHieuQua = 0, ChiPhiChuaVAT = 0, SoLuongEmailDuocMo = 100 }));
             var services = new ChienDichMailServices();
-            string id = TestData.Unique("CDT");
+            string id = TestData.Unique("CDM0000-");
             Assert.Null(services.Insert(new ChienDichMail
             {
                 ID = id, TenChienDich = "Chiến dịch thử", NoiDungChienDich = "Nội dung", NgayBatDau = DateTime.Today,

@@ -32,7 +32,7 @@ namespace EmailMarketting.Tests
             {
                 string goi = TestData.Unique("GE");
                 Assert.Null(new GoiEmailServices().Insert(new GoiEmail { ID = goi, Goi = "Gói " + goi, ThoiGian = 30, ChiPhiKhoiTao = 0, ChiPhiHieuQua = 0, ChiPhiChuaVAT = 0, SoLuongEmailDuocMo = 100 }));
-                ChienDich = TestData.Unique("CDR");
+                ChienDich = TestData.Unique("CDM0000-");
                 Assert.Null(new ChienDichMailServices().Insert(new ChienDichMail
                 {
                     ID = ChienDich, TenChienDich = "Chiến dịch " + ChienDich, NoiDungChienDich = "Nội dung " + ChienDich, NgayBatDau = DateTime.Today,

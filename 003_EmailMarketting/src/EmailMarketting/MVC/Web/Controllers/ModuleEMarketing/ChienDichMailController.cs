@@ -350,7 +350,7 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleEMarketing
             IQueryable<Users> data = _userServices.GetListUser(maNhom, idUserDaChon);
 
             data = JqGrid.SetupGrid(grid, data);
-            return Json(data.ToJqGridData(grid.PageIndex, grid.PageSize), JsonRequestBehavior.AllowGet);
+            return Json(data.Select(d => new { d.UserId, d.UserName, d.hoTen, d.Email }).ToJqGridData(grid.PageIndex, grid.PageSize), JsonRequestBehavior.AllowGet);
         }
 
         #endregion

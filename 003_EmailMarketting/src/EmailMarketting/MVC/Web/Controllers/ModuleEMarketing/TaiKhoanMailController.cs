@@ -206,7 +206,7 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleEMarketing
         /// </summary>
         /// <param name="chk">Tham số xoá</param>
         [AcceptVerbs(HttpVerbs.Post)]
-        public ActionResult Delete(string[] chk)
+        public ActionResult Delete(string[] chk, string idChienDich)
         {
             permisson = GetPermission(maCongViecHT, "004");
             if (!(permisson.HasValue))
@@ -220,7 +220,7 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleEMarketing
             hasValue = _services.Remove(chk);
             if (string.IsNullOrEmpty(hasValue))
             {
-                return RedirectToAction("Index", new { id = 1 });
+                return RedirectToAction("Index", new { id = 1, idChienDich = idChienDich });
             }
             else
             {
