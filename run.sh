@@ -18,7 +18,7 @@ install_missing() {
     command -v fastcgi-mono-server4 >/dev/null || need+=(mono-fastcgi-server4)
     command -v nginx >/dev/null || need+=(nginx-light)
     command -v pg_ctlcluster >/dev/null || need+=(postgresql)
-    python3 -c "import aiosmtpd" 2>/dev/null || need+=(python3-aiosmtpd)
+    /usr/bin/python3 -c "import aiosmtpd" 2>/dev/null || need+=(python3-aiosmtpd)
     command -v openssl >/dev/null || need+=(openssl)
     if [ ${#need[@]} -gt 0 ]; then
         echo "== installing ${need[*]}"

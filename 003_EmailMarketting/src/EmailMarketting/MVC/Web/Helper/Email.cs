@@ -33,7 +33,6 @@ namespace EmailMarketting.MVC.Web.Helper
                 smtp.Host = host;
                 smtp.Port = port;
                 smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
-                smtp.UseDefaultCredentials = true;
                 smtp.Credentials = myCr;
                 smtp.EnableSsl = true;
                 smtp.Send(mm);

@@ -53,12 +53,12 @@ namespace ValneTec.MVC.DravoZa.Web.Common
             {
                 if (filePath != null)
                 {
-                    systemdocument_id = MatchFile(filename, StorePath);
-
                     if (!Directory.Exists(StorePath))
                     {
                         Directory.CreateDirectory(StorePath);
                     }
+                    systemdocument_id = MatchFile(filename, StorePath);
+
                     filePath.SaveAs(StorePath + systemdocument_id);
                 }
 
@@ -165,11 +165,11 @@ namespace ValneTec.MVC.DravoZa.Web.Common
                 if (typefile != ".aspx" && typefile != ".asp" && typefile != ".php" && typefile != ".jsp"
                     && typefile != ".dll" && typefile != ".pl")
                 {
-                    filename = MatchFile(filename, StorePath);
                     if (!Directory.Exists(StorePath))
                     {
                         Directory.CreateDirectory(StorePath);
                     }
+                    filename = MatchFile(filename, StorePath);
 
                     f.SaveAs(StorePath + filename);
                 }
