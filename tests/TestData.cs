@@ -15,7 +15,8 @@ namespace EmailMarketting.Tests
 
         public static string Unique(string prefix)
         {
-            return prefix + (DateTime.Now.Ticks / 10000 % 100000000) + System.Threading.Interlocked.Increment(ref _counter);
+            // Fixed width, so later names sort after earlier ones.
+            return prefix + (DateTime.Now.Ticks / 10000 % 100000000).ToString("D8") + (System.Threading.Interlocked.Increment(ref _counter) % 1000).ToString("D3");
         }
 
         public static HT_User CreateUser(string userName, string password, string email, params string[] nhoms)

@@ -133,22 +133,8 @@ namespace EmailMarketting.MVC.Data.DataAccess.PhanQuyenDataAccess.SqlServer
         {
             if (string.IsNullOrEmpty(nhom))
                 return GetListUser();
-            return from m in _dataContext.HT_Users
-                   join t in _dataContext.HT_UserThuocNhoms on m.userId equals t.userId
-                   where t.maNhomUser == nhom
-                   select new Users
-                   {
-                       UserId = m.userId,
-                       UserName = m.userName,
-                       Password = m.password,
-                       Email = m.email,
-                       Telephone = m.telephone,
-                       Note = m.note,
-                       Status = (bool)m.status,
-                       hoTen = m.hoTen,
-                       chucDanh = m.chucDanh,
-                       NhomUsers = m.HT_UserThuocNhoms.Select(d => d.HT_NhomUser).ToList()
-                   };
+            var userIds = _dataContext.HT_UserThuocNhoms.Where(t => t.maNhomUser == nhom).Select(t => t.userId);
+            return GetListUser().Where(u => userIds.Contains(u.UserId));
         }
 
         /// <summary>
