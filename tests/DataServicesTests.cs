@@ -59,9 +59,7 @@ namespace EmailMarketting.Tests
         [Fact]
         public void CampaignList_CarriesCustomerPackageAndCounters()
         {
-            var goiServices = new GoiEmailServices();
-            string idGoi = TestData.Unique("GE");
-            Assert.Null(goiServices.Insert(new GoiEmail { ID = idGoi, Goi = "Gói CD", ThoiGian = 30, ChiPhiKhoiTao = 0, ChiPhiHieuQua = 0, ChiPhiChuaVAT = 0, SoLuongEmailDuocMo = 100 }));
+            string idGoi = TestData.NewPackage();
             var services = new ChienDichMailServices();
             string id = TestData.Unique("CDM0000-");
             Assert.Null(services.Insert(new ChienDichMail

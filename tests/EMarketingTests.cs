@@ -10,20 +10,13 @@ namespace EmailMarketting.Tests
     /// <summary>B, C, D. Packages, campaigns and sender accounts over HTTP against the running site.</summary>
     public class EMarketingTests
     {
-        static string NewPackage(GoiEmailServices services)
-        {
-            string id = TestData.Unique("GE");
-            Assert.Null(services.Insert(new GoiEmail { ID = id, Goi = "Gói " + id, ThoiGian = 30, ChiPhiKhoiTao = 1, ChiPhiHieuQua = 1, ChiPhiChuaVAT = 1, SoLuongEmailDuocMo = 100 }));
-            return id;
-        }
-
         /// <summary>Creates a campaign through the Create screen and returns its id.</summary>
         static string NewCampaign(SiteClient site, string ten)
         {
             string create = SiteClient.Decode(site.Get("/ChienDichMail/Create"));
             Assert.Contains("Mã chiến dịch: CDM", create);
             Assert.Contains("<option value=\"KH001\">Khách hàng mẫu</option>", create);
-            string goi = NewPackage(new GoiEmailServices());
+            string goi = TestData.NewPackage();
             site.Post("/ChienDichMail/Create", "tenChienDich", ten, "noiDung", "Nội dung", "ngayBatDau", "25/12/2026", "ngayKetThuc", "05/01/2027",
                 "IDKhachHang", "KH001", "soLuong", "1,500", "IDGoiEmail", goi, "replyTo", "reply@x.vn");
             Assert.Matches("^/ChienDichMail/Edit/CDM[0-9]{4}-[0-9]+\\?msg=1$", site.FinalPath);
@@ -50,7 +43,7 @@ namespace EmailMarketting.Tests
             var services = new GoiEmailServices();
             var fillers = new List<string>();
             while (services.GetTotalRecord() <= 20)
-                fillers.Add(NewPackage(services));
+                fillers.Add(TestData.NewPackage());
             var site = SiteClient.Admin();
             string goi = TestData.Unique("Goi ");
 

@@ -30,8 +30,7 @@ namespace EmailMarketting.Tests
 
             public Mailing(bool send)
             {
-                string goi = TestData.Unique("GE");
-                Assert.Null(new GoiEmailServices().Insert(new GoiEmail { ID = goi, Goi = "Gói " + goi, ThoiGian = 30, ChiPhiKhoiTao = 0, ChiPhiHieuQua = 0, ChiPhiChuaVAT = 0, SoLuongEmailDuocMo = 100 }));
+                string goi = TestData.NewPackage();
                 ChienDich = TestData.Unique("CDM0000-");
                 Assert.Null(new ChienDichMailServices().Insert(new ChienDichMail
                 {

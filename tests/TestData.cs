@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using EmailMarketting.MVC.Data.DataAccess.PhanQuyenDataAccess;
+using EmailMarketting.MVC.Data.Models.EmailMarketing;
+using EmailMarketting.MVC.Services.EMarketingServices.Implements;
 using EmailMarketting.MVC.Services.PhanQuyenServices.Implements;
 using ValneTec.MVC.DravoZa.Data.Common;
 
@@ -27,6 +29,14 @@ namespace EmailMarketting.Tests
             services.SaveChange();
             services.InsertNhom(user, nhoms);
             return user;
+        }
+
+        /// <summary>A package of its own (campaigns need one); returns its id.</summary>
+        public static string NewPackage()
+        {
+            string id = Unique("GE");
+            Xunit.Assert.Null(new GoiEmailServices().Insert(new GoiEmail { ID = id, Goi = "Gói " + id, ThoiGian = 30, ChiPhiKhoiTao = 0, ChiPhiHieuQua = 0, ChiPhiChuaVAT = 0, SoLuongEmailDuocMo = 100 }));
+            return id;
         }
 
         public static string WebRoot

@@ -227,6 +227,12 @@ namespace SqlServerStandIn
             return r;
         }
 
+        // The tokens as written (a type name or a date part), not rewritten.
+        private static string Raw(List<string> t, int from, int to)
+        {
+            return string.Concat(t.GetRange(from, to - from)).Trim();
+        }
+
         private static string Sub(List<string> t, int from, int to)
         {
             int p = from;
@@ -253,7 +259,7 @@ namespace SqlServerStandIn
                 {
                     int c = Close(t, n);
                     List<int> commas = Commas(t, n, c);
-                    string pgType = PgType(string.Concat(t.GetRange(n + 1, commas[0] - n - 1)).Trim());
+                    string pgType = PgType(Raw(t, n + 1, commas[0]));
                     sb.Append("CAST(").Append(Sub(t, commas[0] + 1, commas.Count > 1 ? commas[1] : c)).Append(" AS ").Append(pgType).Append(")");
                     i = c;
                 }
@@ -261,7 +267,7 @@ namespace SqlServerStandIn
                 {
                     int c = Close(t, n);
                     List<int> commas = Commas(t, n, c);
-                    string part = string.Concat(t.GetRange(n + 1, commas[0] - n - 1)).Trim().ToLowerInvariant();
+                    string part = Raw(t, n + 1, commas[0]).ToLowerInvariant();
                     sb.Append("(").Append(Sub(t, commas[1] + 1, c)).Append(" + (").Append(Sub(t, commas[0] + 1, commas[1]))
                       .Append(") * INTERVAL '1 ").Append(part == "ms" ? "millisecond" : part).Append("')");
                     i = c;
@@ -270,7 +276,7 @@ namespace SqlServerStandIn
                 {
                     int c = Close(t, n);
                     List<int> commas = Commas(t, n, c);
-                    string part = string.Concat(t.GetRange(n + 1, commas[0] - n - 1)).Trim().ToLowerInvariant();
+                    string part = Raw(t, n + 1, commas[0]).ToLowerInvariant();
                     string e = Sub(t, commas[0] + 1, c);
                     if (part == "weekday" || part == "dw") sb.Append("(CAST(EXTRACT(dow FROM ").Append(e).Append(") AS integer) + 1)"); // Sunday = 1
                     else sb.Append("CAST(EXTRACT(").Append(part == "dayofyear" ? "doy" : part).Append(" FROM ").Append(e).Append(") AS integer)");
