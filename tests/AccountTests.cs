@@ -35,6 +35,11 @@ namespace EmailMarketting.Tests
             Assert.True(SiteClient.IsLogOnPage(site.Get("/Home/LogOut")));
             Assert.True(SiteClient.IsLogOnPage(site.Get("/Home/Index")));
             Assert.True(SiteClient.IsLogOnPage(site.Get("/GoiEmail/Index")));
+
+            // A null reference in an action is taken as a lost session: back to the log-on page.
+            var lost = SiteClient.Admin();
+            Assert.True(SiteClient.IsLogOnPage(lost.Get("/NhomEmail/LoadGridNhomEmail")));
+            Assert.Equal("/?errTimeOut=True", lost.FinalPath);
         }
 
         [Fact]
@@ -81,6 +86,13 @@ namespace EmailMarketting.Tests
             Assert.Contains("Mật khẩu đã được đổi thành công!", page);
             Assert.True(SiteClient.IsLogOnPage(SiteClient.LogOn(name, "cu").Get("/Home/Index")));
             Assert.Equal("/Home/Index", SiteClient.LogOn(name, "moi").FinalPath);
+
+            // Only the signed-in user's own password changes.
+            string other = TestData.Unique("khac");
+            string otherId = TestData.CreateUser(other, "cu2", other + "@x.vn").userId.ToString();
+            Assert.True(SiteClient.IsLogOnPage(new SiteClient().Post("/Home/ChangePassword", "userId", otherId, "passwordNew", "moi2")));
+            Assert.Contains("không có quyền", SiteClient.Decode(site.Post("/Home/ChangePassword", "userId", otherId, "passwordNew", "moi2")));
+            Assert.Equal("/Home/Index", SiteClient.LogOn(other, "cu2").FinalPath);
         }
     }
 }

@@ -1,5 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+using System.Web.SessionState;
+using EmailMarketting.MVC.Web.Controllers;
 using EmailMarketting.MVC.Data.Models.EmailMarketing;
 using EmailMarketting.MVC.Services.EMarketingServices.Implements;
 using EmailMarketting.MVC.Services.PhanQuyenServices.Implements;
@@ -11,6 +17,30 @@ namespace EmailMarketting.Tests
     /// <summary>The database jobs through the services, in-process, on the stand-in over PostgreSQL.</summary>
     public class DataServicesTests
     {
+        /// <summary>Asks BaseController.IsAccess for several tasks in one request of a signed-in user.</summary>
+        public class AccessProbe : MarshalByRefObject
+        {
+            private class Controller : BaseController
+            {
+                public Controller(VuViecServices services) : base(services) { }
+            }
+
+            public bool[] IsAccess(string userName, string password, string[] congViecs, string vuViec)
+            {
+                // The database is reached before System.Web's configuration takes over this domain.
+                var user = new UserServices().ValidateUser(userName, CryptorEngine.Encrypt(password, true));
+                var services = new VuViecServices();
+                var context = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null));
+                SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
+                    new HttpStaticObjectsCollection(), 1, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+                HttpContext.Current = context;
+                context.Session["User"] = user;
+                var controller = new Controller(services);
+                controller.ControllerContext = new ControllerContext(new HttpContextWrapper(context), new RouteData(), controller);
+                return congViecs.Select(c => controller.IsAccess(c, vuViec)).ToArray();
+            }
+        }
+
         [Fact]
         public void ValidateUser_ReturnsTheUserWithGroups_AndTheMenuComesFromTheStoredFunction()
         {
@@ -34,6 +64,30 @@ namespace EmailMarketting.Tests
             string name = TestData.Unique("rights");
             TestData.CreateUser(name, "x", name + "@x.vn");
             Assert.Empty(services.GetVuViecByCongViecVaUserName("GoiEmail", name));
+
+            // IsAccess checks each task's own rights within one request: admin may change passwords on USER only.
+            // System.Web's configuration takes over a domain that makes an HttpContext, so the probe has its own.
+            var domain = AppDomain.CreateDomain("access", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                var probe = (AccessProbe)domain.CreateInstanceAndUnwrap(typeof(AccessProbe).Assembly.FullName, typeof(AccessProbe).FullName);
+                Assert.Equal(new[] { true, false }, probe.IsAccess("admin", "admin@123", new[] { "USER", "GoiEmail" }, "008"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        [Fact]
+        public void LazyList_ClearedOrAddedToBeforeTheFirstRead_KeepsToTheCollection()
+        {
+            var cleared = new LazyList<string>(new[] { "a", "b" }.AsQueryable());
+            cleared.Clear();
+            Assert.Empty(cleared);
+            var added = new LazyList<string>(new[] { "a", "b" }.AsQueryable());
+            added.Add("c");
+            Assert.Equal(new[] { "a", "b", "c" }, added);
         }
 
         [Fact]

@@ -116,7 +116,7 @@ namespace EmailMarketting.Tests
             string id = NewCampaign(site, TestData.Unique("CD users "));
             string u1 = TestData.Unique("cdu"), u2 = TestData.Unique("cdu");
             int id1 = TestData.CreateUser(u1, "pw", u1 + "@x.vn", "ADMIN").userId;
-            TestData.CreateUser(u2, "pw", u2 + "@x.vn");
+            int id2 = TestData.CreateUser(u2, "pw", u2 + "@x.vn").userId;
             string mine = "&_search=true&filters=" + System.Uri.EscapeDataString("{\"groupOp\":\"OR\",\"rules\":[{\"field\":\"UserName\",\"op\":\"eq\",\"data\":\"" + u1
                 + "\"},{\"field\":\"UserName\",\"op\":\"eq\",\"data\":\"" + u2 + "\"}]}");
             System.Func<string, string, string> grid = (query, sord) =>
@@ -141,6 +141,11 @@ namespace EmailMarketting.Tests
             Assert.Equal("/ChienDichMail/Edit/" + id + "?msg=1&tab=1", site.FinalPath);
 
             Assert.Contains("<td>" + u1 + "</td>", site.Get("/ChienDichMail/Details_User/" + id));
+            // Without a session neither the grid nor the assignment is served.
+            var anonymous = new SiteClient();
+            Assert.Equal("\"Session timeout\"", anonymous.Get("/ChienDichMail/LoadGridUser?page=1&rows=10&maNhom=&chuoiIdUserDaChon="));
+            Assert.True(SiteClient.IsLogOnPage(anonymous.Post("/ChienDichMail/CreateEdit_User", "idChienDich", id, "userId", id2.ToString())));
+            Assert.DoesNotContain(u2, site.Get("/ChienDichMail/Details_User/" + id));
             Assert.Contains("name=\"userId\" value=\"" + id1 + "\" checked", site.Get("/ChienDichMail/CreateEdit_User/" + id));
             Assert.DoesNotContain(u1, grid("&maNhom=&chuoiIdUserDaChon=" + id1, "asc"));
             Assert.Contains("<tr><th>Người dùng</th><td>1</td></tr>", SiteClient.Decode(site.Get("/ChienDichMail/Details/" + id)));
@@ -173,6 +178,7 @@ namespace EmailMarketting.Tests
             Assert.Contains("/TaiKhoanMail/LoadGrid?", site.Get("/TaiKhoanMail/DialogTaiKhoanMail?idChienDich=" + id));
             string grid = site.Get("/TaiKhoanMail/LoadGrid?page=1&rows=10&sidx=Email&sord=asc&idChienDich=" + id);
             Assert.StartsWith("{\"total\":1,\"page\":1,\"records\":1,\"rows\":[{\"ID\":\"" + tk + "\",\"Email\":\"" + email + "\"", grid);
+            Assert.Equal("\"Session timeout\"", new SiteClient().Get("/TaiKhoanMail/LoadGrid?page=1&rows=10&idChienDich=" + id));
 
             site.Post("/TaiKhoanMail/Delete", "idChienDich", id, "chk", tk);
             Assert.Equal("/TaiKhoanMail/Index/1?idChienDich=" + id, site.FinalPath);

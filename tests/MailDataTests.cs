@@ -62,6 +62,16 @@ namespace EmailMarketting.Tests
             Assert.Equal(1, Count(page, "bb@x.vn"));
             Assert.Equal(0, Count(page, "b@x.vn"));
 
+            // Without a session the group and its addresses stay as they are.
+            var anonymous = new SiteClient();
+            Assert.True(SiteClient.IsLogOnPage(anonymous.Post("/NhomEmail/Edit", "_ID", id, "tenNhom", "Khác", "ghiChu", "")));
+            Assert.True(SiteClient.IsLogOnPage(anonymous.Post("/NhomEmail/InsertEmail", "idNhomEmail", id, "danhSachEmail", "la@x.vn")));
+            Assert.Equal("\"Session timeout\"", anonymous.Post("/NhomEmail/JEditDiaChiMail", "idNhomEmailDetail", idB, "email", "doi@x.vn"));
+            page = SiteClient.Decode(site.Get("/NhomEmail/Edit/1?idNhomEmail=" + id));
+            Assert.Contains("value=\"" + ten + " sửa\"", page);
+            Assert.Equal(0, Count(page, "la@x.vn"));
+            Assert.Equal(1, Count(page, "bb@x.vn"));
+
             page = site.Post("/NhomEmail/DeleteDetails", "idNhomEmail", id, "chk", idB);
             Assert.Contains("idNhomEmail=" + id, site.FinalPath);
             Assert.Equal(0, Count(page, "bb@x.vn"));
@@ -105,6 +115,13 @@ namespace EmailMarketting.Tests
                 page = SiteClient.Decode(site.Send("/NhomEmail/ImportFromExcel", form));
                 Assert.Contains("idNhomEmail=" + id, site.FinalPath);
             }
+            // A file of another type is not stored in the web folder.
+            var aspx = new MultipartFormDataContent();
+            aspx.Add(new StringContent(id), "idNhomEmail");
+            aspx.Add(new ByteArrayContent(File.ReadAllBytes(data + "NhomEmail.xls")), "fileExcel", "NhomEmail.aspx");
+            site.Send("/NhomEmail/ImportFromExcel", aspx);
+            Assert.Contains("idNhomEmail=" + id, site.FinalPath);
+            Assert.Empty(Directory.GetFiles(Path.Combine(TestData.WebRoot, "FileUploads/MailData"), "*.aspx"));
             foreach (string email in new[] { "an@x.vn", "binh@x.vn", "cuong@x.vn", "dung@x.vn" })
                 Assert.Equal(1, Count(page, email));
             Assert.Matches("cuong@x.vn</td>\\s*<td>Nam</td>\\s*<td>Lê Cường</td>", page);

@@ -6,6 +6,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess;
+using EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer;
 using EmailMarketting.MVC.Data.Models.EmailMarketing;
 using EmailMarketting.MVC.Data.Models.PhanQuyen;
 using EmailMarketting.MVC.Services.BaoCaoThongKeServices.Implements;
@@ -106,6 +107,8 @@ namespace EmailMarketting.Tests
             string id = m.Send;
             // The 2 sent addresses are not offered again; the unsent one comes first.
             Assert.Equal(m.Addresses[2].Email, nhomServices.GetListDetails(m.ChienDich, m.Nhom, 1).Single().Email);
+            // Asking for more than remain gives only the unsent one, once.
+            Assert.Equal(new[] { m.Addresses[2].Email }, nhomServices.GetListDetails(m.ChienDich, m.Nhom, 3).Select(d => d.Email));
             Assert.NotNull(services.GetDetail2(services.GetMax()));
 
             Assert.Equal(1, services.GetTotalRecord(m.ChienDich));
@@ -114,6 +117,7 @@ namespace EmailMarketting.Tests
             Assert.Equal("smtp.x.vn", detail.taiKhoanMail.Host);
             Assert.Equal(id + "N", detail.nhomEmails.Single().ID);
             Assert.Equal(3, detail.sendEmailChiTiet.Count);
+            Assert.Null(services.GetDetail("khong-co"));
             var bare = services.GetDetail2(id);
             Assert.Equal("Người gửi", bare.taiKhoanMail.HoTen);
             Assert.Equal("Quản trị hệ thống", bare.nguoiLap.hoTen);
@@ -181,7 +185,13 @@ namespace EmailMarketting.Tests
         public void CampaignSummary_CountsSendsAndOpens()
         {
             var m = new Mailing(true);
-            Assert.Null(new LyLichEmailServices().Insert(new LyLichEmail { ID = TestData.Unique("T-"), idSendEmail = m.Send, sendMailChiTiets = new SendEmailChiTiet { ID = m.Send + "C0" }, soLuongEmailMo = 1 }));
+            string lyLich = TestData.Unique("T-");
+            Assert.Null(new LyLichEmailServices().Insert(new LyLichEmail { ID = lyLich, idSendEmail = m.Send, sendMailChiTiets = new SendEmailChiTiet { ID = m.Send + "C0" }, soLuongEmailMo = 1 }));
+            // An afternoon open reads in 24-hour time.
+            var db = new LinqEMarketingDataContext();
+            db.E_LyLichEmails.Single(d => d.id == lyLich).thoiGian = new DateTime(2026, 12, 13, 14, 30, 0);
+            db.SubmitChanges();
+            Assert.Equal("13/12/2026 14:30", new SqlLyLichEmailRepository().FindAll().Single(d => d.ID == lyLich).thoiGianStr);
             var cd = new BaoCaoServices().ThongTinChung(m.ChienDich);
             Assert.Equal("KH001", cd.KhachHang.ID);
             Assert.Equal(1, cd.SoLuongEmailChienDich);
@@ -219,6 +229,9 @@ namespace EmailMarketting.Tests
             foreach (string q in new[] { "C0", "C0", "C0&u=" + m.Send + "K1", "CL" })
                 visitor.Get("/Norton/scan?ict=" + m.Send + q);
             var site = SiteClient.Admin();
+            var anonymous = new SiteClient();
+            Assert.Equal("\"Session timeout\"", anonymous.Get("/BaoCao/JThongKeEmailMo?page=1&rows=50&idChienDich=" + m.ChienDich));
+            Assert.Equal("\"Session timeout\"", anonymous.Post("/BaoCao/JGetThongTinChienDichEmail", "idChienDich", m.ChienDich));
 
             Assert.Contains("Chiến dịch " + m.ChienDich, SiteClient.Decode(site.Get("/BaoCao/Index")));
             var info = Json(site.Post("/BaoCao/JGetThongTinChienDichEmail", "idChienDich", m.ChienDich));

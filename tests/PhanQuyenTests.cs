@@ -21,9 +21,13 @@ namespace EmailMarketting.Tests
             return g;
         }
 
+        /// <summary>Posts the rights as the screen does, with its anti-forgery token; null vuViecs leaves the field out.</summary>
         private static string Grant(SiteClient admin, string maCongViec, string g, string vuViecs)
         {
-            return admin.Post("/PhanQuyen/CapNhatQuyen", "maCongViec", maCongViec, "maNhomUser", g, "vuViecs", vuViecs);
+            string token = Regex.Match(admin.Get("/PhanQuyen/Index/" + g), "name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"").Groups[1].Value;
+            var f = new System.Collections.Generic.List<string> { "__RequestVerificationToken", token, "maCongViec", maCongViec, "maNhomUser", g };
+            if (vuViecs != null) { f.Add("vuViecs"); f.Add(vuViecs); }
+            return admin.Post("/PhanQuyen/CapNhatQuyen", f.ToArray());
         }
 
         private static string Quyen(SiteClient admin, string g)
@@ -91,8 +95,11 @@ namespace EmailMarketting.Tests
             var admin = SiteClient.Admin();
             string id = Regex.Match(admin.Get("/Users/Index?search=admin"), "/Users/Details/(\\d+)\">admin<").Groups[1].Value;
             Assert.Contains("không thể sửa tên đăng nhập", SiteClient.Decode(admin.Post("/Users/Edit/" + id, "userName", "quantri")));
-            admin.Post("/Users/Delete", "chk", id);
+            string name = TestData.Unique("sauadmin");
+            int after = TestData.CreateUser(name, "pw", name + "@x.vn").userId;
+            admin.Post("/Users/Delete", "chk", id, "chk", after.ToString());
             Assert.Equal("admin", new UserServices().getUserById(int.Parse(id)).userName);
+            Assert.Null(new UserServices().getUserById(after));
         }
 
         [Fact]
@@ -149,7 +156,9 @@ namespace EmailMarketting.Tests
             Assert.Equal("/CongViec/Edit/" + cha, admin.FinalPath);
             NewCongViec(admin, con, cha, "001", "002");
             Assert.Equal("/CongViec/Edit/" + con, admin.FinalPath);
-            Assert.Contains("Mã công việc đã tồn tại rồi", SiteClient.Decode(admin.Post("/CongViec/Create", "maCongViec", con, "chkOnMenu", "false", "doUuTien", "1")));
+            string duplicate = SiteClient.Decode(admin.Post("/CongViec/Create", "maCongViec", con, "chkOnMenu", "false", "doUuTien", "1"));
+            Assert.Contains("Mã công việc đã tồn tại rồi", duplicate);
+            Assert.Contains("name=\"maVuViec\" value=\"008\"", duplicate);
 
             string list = Text(admin, "/CongViec/Index?search=" + con);
             Assert.Contains("Việc " + con, list);
@@ -188,6 +197,14 @@ namespace EmailMarketting.Tests
             var user = SiteClient.LogOn(name, "pw");
             Assert.Contains("Danh sách người sử dụng", Text(user, "/Users/Index"));
             Assert.Contains(Denied, Text(user, "/CongViec/Index"));
+
+            // Rights change only through the screen's own POST, and none ticked clears them.
+            admin.Get("/PhanQuyen/CapNhatQuyen?maCongViec=USER&maNhomUser=" + g + "&vuViecs=002");
+            admin.Post("/PhanQuyen/CapNhatQuyen", "maCongViec", "USER", "maNhomUser", g, "vuViecs", "002");
+            Assert.Matches("\"MaVuViec\":\"002\"[^}]*\"Quyen\":false", Quyen(admin, g));
+            Assert.Equal("\"\"", Grant(admin, "USER", g, null));
+            Assert.Matches("\"MaVuViec\":\"001\"[^}]*\"Quyen\":false", Quyen(admin, g));
+            Assert.Equal("\"\"", Grant(admin, "USER", g, "001"));
 
             admin.Post("/PhanQuyen/Delete", "maCongViec", "USER", "maNhom", g, "chkTatCa", "false");
             Assert.StartsWith("/PhanQuyen/Index/" + g, admin.FinalPath);

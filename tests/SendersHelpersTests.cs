@@ -85,6 +85,7 @@ namespace EmailMarketting.Tests
                 Assert.Matches("Reply-To: .*<traloi@x.vn>", mail);
 
                 Assert.Contains("535", Email.DoSendEmail("gui@x.vn", "nhan@x.vn", "Người gửi", "Sai", "x", "127.0.0.1", port, "sai", ""));
+                Assert.Contains("535", Email.SendEmailsThread("gui@x.vn", "nhan@x.vn", "Người gửi", "Sai", "x", "127.0.0.1", port, "sai", ""));
                 Email.SendEmailsThread("gui@x.vn", "nhan@x.vn", "Người gửi", "Thư luồng", "<b>luồng</b>", "127.0.0.1", port, "matkhau", "");
                 string second = WaitMail(dir + "/box", 2).Single(m => m != mail);
                 Assert.Contains("Thư luồng", MailText.Decode(second));
@@ -164,7 +165,8 @@ namespace EmailMarketting.Tests
             {
                 Assert.Equal("1_mau.html", FileUtil.UploadFileHtml(new PostedFile("mau.html"), dir));
                 Assert.Equal("2_mau.html", FileUtil.UploadFileHtml(new PostedFile("mau.html"), dir));
-                FileUtil.UploadFileHtml(new PostedFile("xau.aspx"), dir);
+                Assert.Equal("", FileUtil.UploadFileHtml(new PostedFile("xau.aspx"), dir));
+                Assert.Equal("", FileUtil.UploadFileHtml(new PostedFile("xau.ashx"), dir));
                 Assert.Equal("", FileUtil.UploadFileHtml(new PostedFile(""), dir));
                 Assert.Equal(new[] { "1_mau.html", "2_mau.html", "IDOrder.txt" }, Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
                 Assert.Equal("<p>tệp</p>", File.ReadAllText(dir + "1_mau.html"));

@@ -352,15 +352,25 @@ namespace GalveDex
 					} else if(eaRe == "I") {
 						ea = "I";
 					} else if(eaRe == "Í") {
-						ea = "Æ";
+						ea = "Ý";
+					} else if(eaRe == "Ì") {
+						ea = "×";
 					} else if(eaRe == "Ý") {
 						ea = "Ø";
+					} else if(eaRe == "Æ") {
+						ea = "Ø";
+					} else if(eaRe == "Ó") {
+						ea = "Ü";
+					} else if(eaRe == "Ò") {
+						ea = "Þ";
 					} else if(eaRe == "U") {
 						ea = "U";
 					} else if(eaRe == "Ö") {
 						ea = "¦";
 					} else if(eaRe == "Y") {
 						ea = "Y";
+					} else if(eaRe == "Î") {
+						ea = "þ";
 					} else if(eaRe == "Ñ") {
 						ea = "§";
 					}

@@ -66,8 +66,8 @@ namespace EmailMarketting.MVC.Data.Models.EmailMarketing
             set { this._thoiGian = value; }
         }
         /// <summary>
-        /// hh is the 12-hour clock, and no AM/PM marker is written. A null time gives an empty
-        /// string.
+        /// HH is the 24-hour clock, so an afternoon time such as 14:30 is not read as 02:30. A
+        /// null time gives an empty string.
         /// </summary>
         public string thoiGianStr
         {
@@ -75,7 +75,7 @@ namespace EmailMarketting.MVC.Data.Models.EmailMarketing
             {
                 try
                 {
-                    return String.Format("{0:dd/MM/yyyy hh:mm}", this._thoiGian);
+                    return String.Format("{0:dd/MM/yyyy HH:mm}", this._thoiGian);
 
                 }
                 catch

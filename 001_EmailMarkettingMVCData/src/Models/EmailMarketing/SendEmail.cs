@@ -108,8 +108,8 @@ namespace EmailMarketting.MVC.Data.Models.EmailMarketing
             set { this._ngayGui = value; }
         }
         /// <summary>
-        /// Uses the 24-hour HH, unlike the 12-hour hh in LyLichEmail.thoiGianStr. A null ngayGui
-        /// gives an empty string rather than throwing, because String.Format writes null as empty.
+        /// Uses the 24-hour HH, like LyLichEmail.thoiGianStr. A null ngayGui gives an empty string
+        /// rather than throwing, because String.Format writes null as empty.
         /// </summary>
         public string ngayGuiStr
         {

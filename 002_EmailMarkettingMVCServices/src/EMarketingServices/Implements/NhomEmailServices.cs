@@ -107,12 +107,13 @@ namespace EmailMarketting.MVC.Services.EMarketingServices.Implements {
 
                 // pagging 
                 arr = arrEmailNhomEmail.Where(predicate).Skip(0).Take(soLuongEmail).ToList();
-                // When too few unsent addresses remain, the shortfall is taken from the start of
-                // the whole group, with no check on whether those were already sent. For example,
-                // 100 requested with 70 unsent gives conLai = 30.
+                // When too few unsent addresses remain, the shortfall is taken only from unsent
+                // addresses not yet in the list, so none is listed twice or sent again. For
+                // example, 100 requested with 70 unsent gives conLai = 30.
                 if (arr.Count() < soLuongEmail) {
                     var conLai = soLuongEmail - arr.Count();
-                    var nguyenLieu = this._repository.FindAllDetails().Where(d => d.IDNhomEmail.Equals(idNhomEmail)).Skip(0).Take(conLai).ToList();
+                    var arrIdDaCo = arr.Select(d => d.ID).ToArray();
+                    var nguyenLieu = this._repository.FindAllDetails().Where(predicate).Where(d => !arrIdDaCo.Contains(d.ID)).Skip(0).Take(conLai).ToList();
                     arr.AddRange(nguyenLieu);
                 }
             } catch {

@@ -59,9 +59,10 @@ namespace EmailMarketting.MVC.Services.EMarketingServices.Implements
 
         public SendEmail GetDetail(string idSendEmail)
         {
-            // FirstOrDefault gives null for an unknown id, and the next line then dereferences it,
-            // so callers must pass an existing id.
+            // FirstOrDefault gives null for an unknown id, and null is returned then.
             var item = _repository.FindAll().Where(d => d.ID.Equals(idSendEmail)).FirstOrDefault();
+            if (item == null)
+                return null;
             // Replaces the mailing's account reference with the full account record; null if the
             // account id no longer exists.
             item.taiKhoanMail = _taiKhoanMailRepository.FindAll().Where(d => d.ID.Equals(item.taiKhoanMail.ID)).FirstOrDefault();

@@ -11,7 +11,8 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
 {
     /// <summary>
     /// Repository for email packages; each instance owns one LINQ to SQL data context, so every
-    /// call on the instance shares its change tracking.
+    /// call on the instance shares its change tracking. A failed submit replaces the context, so
+    /// its pending changes are not tried again by later calls.
     /// </summary>
     public class SqlGoiEmailRepository : IGoiEmailRepository
     {
@@ -74,6 +75,7 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
             }
             catch (Exception ex)
             {
+                _dataContext = new LinqEMarketingDataContext();
                 return ex.ToString();
             }
         }
@@ -92,6 +94,7 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
             }
             catch (Exception ex)
             {
+                _dataContext = new LinqEMarketingDataContext();
                 return ex.ToString();
             }
         }
@@ -115,6 +118,7 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
             }
             catch (Exception ex)
             {
+                _dataContext = new LinqEMarketingDataContext();
                 return ex.ToString();
             }
         }

@@ -10,7 +10,8 @@ using EmailMarketting.MVC.Data.Models.EmailMarketing;
 namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
 {
     /// <summary>
-    /// Repository for customers, with one data context per instance, as for email packages.
+    /// Repository for customers, with one data context per instance, replaced after a failed
+    /// submit, as for email packages.
     /// </summary>
     public class SqlKhachHangRepository : IKhachHangRepository
     {
@@ -69,6 +70,7 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
             }
             catch (Exception ex)
             {
+                _dataContext = new LinqEMarketingDataContext();
                 return ex.ToString();
             }
         }
@@ -87,6 +89,7 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
             }
             catch (Exception ex)
             {
+                _dataContext = new LinqEMarketingDataContext();
                 return ex.ToString();
             }
         }
@@ -109,6 +112,7 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
             }
             catch (Exception ex)
             {
+                _dataContext = new LinqEMarketingDataContext();
                 return ex.ToString();
             }
         }

@@ -174,10 +174,9 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
             try
             {
                 var obj = (from d in _dataContext.E_SendMails where d.id.Equals(idSendEmail) select d).FirstOrDefault();
-                // A null send count stays null and is not started at 1; only a count that already
-                // has a value is incremented. ngayGui is stamped with the current time on every
-                // call.
-                obj.soLanGuiMail = obj.soLanGuiMail == null ? null : obj.soLanGuiMail + 1;
+                // A null send count starts at 1; a count that has a value is incremented. ngayGui
+                // is stamped with the current time on every call.
+                obj.soLanGuiMail = (obj.soLanGuiMail ?? 0) + 1;
                 obj.ngayGui = DateTime.Now;
                 _dataContext.SubmitChanges();
 

@@ -71,8 +71,7 @@ namespace EmailMarketting.MVC.Data.DataAccess.PhanQuyenDataAccess.SqlServer
         }
 
         /// <summary>
-        /// SingleOrDefault throws if more than one row matches, and passes null to DeleteOnSubmit
-        /// when none match.
+        /// SingleOrDefault throws if more than one row matches; when none match, nothing is deleted.
         /// </summary>
         public void DeleteUserOfNhom(HT_UserThuocNhom userThuocNhom)
         {
@@ -80,7 +79,9 @@ namespace EmailMarketting.MVC.Data.DataAccess.PhanQuyenDataAccess.SqlServer
                        where t.maNhomUser.Equals(userThuocNhom.maNhomUser) && t.userId == userThuocNhom.userId
                        select t;
 
-            _dataContext.HT_UserThuocNhoms.DeleteOnSubmit(list.SingleOrDefault());
+            var userOfNhom = list.SingleOrDefault();
+            if (userOfNhom != null)
+                _dataContext.HT_UserThuocNhoms.DeleteOnSubmit(userOfNhom);
             // Unlike Save and Delete, this commits at once, along with any other changes still
             // pending on this context.
             _dataContext.SubmitChanges();

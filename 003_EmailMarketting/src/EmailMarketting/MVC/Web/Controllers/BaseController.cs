@@ -192,12 +192,10 @@ namespace EmailMarketting.MVC.Web.Controllers
         {
             var isAccess = false;
 
-            // The task list is loaded only once per request. Later calls with another congViec
-            // reuse the first list.
-            if (ViewData["vuViecAccess"] == null)
-            {
-                SetVuViec(congViec);
-            }
+            // The task list is loaded for this congViec on every call, so a list loaded earlier
+            // in the request for another task is never used.
+            ViewData.Remove("vuViecAccess");
+            SetVuViec(congViec);
 
             // If SetVuViec failed it returned null without setting the key, so access is denied.
             if (ViewData["vuViecAccess"] == null)
@@ -206,8 +204,7 @@ namespace EmailMarketting.MVC.Web.Controllers
             }
             else
             {
-                // ViewBag and ViewData share one dictionary. This list may be the one set by
-                // GetPermission or SetVuViec, for whichever congViec was loaded first.
+                // ViewBag and ViewData share one dictionary; SetVuViec has just set this list.
                 List<HT_VuViec> _IsaccessList = (List<HT_VuViec>)ViewData["vuViecAccess"];
 
                 if (_IsaccessList.Find(d => d.maVuViec.Equals(vuViec)) != null)
@@ -301,11 +298,12 @@ namespace EmailMarketting.MVC.Web.Controllers
         {
             if (filterContext.Exception != null)
             {
-                // The match is on the English message text of a null reference, which is taken
-                // here as a lost session.
-                if (filterContext.Exception.Message.ToLower().Contains("object reference not set to an instance of an object."))
+                // The match is on the English message text of a null reference (Mono's has no
+                // final period), which is taken here as a lost session.
+                if (filterContext.Exception.Message.ToLower().Contains("object reference not set to an instance of an object"))
                 {
-                    RedirectToAction("LogOn?errTimeOut=true", "Home");
+                    filterContext.Result = RedirectToAction("LogOn", "Home", new { errTimeOut = true });
+                    filterContext.ExceptionHandled = true;
                 }
             }
 

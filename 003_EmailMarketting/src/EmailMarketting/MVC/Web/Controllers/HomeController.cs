@@ -220,6 +220,10 @@ namespace EmailMarketting.MVC.Web.Controllers
         public ActionResult ChangePassword(int userId,string passwordNew)
         {
             user = GetUser();
+            if (user == null)
+                return View("LogOn");
+            if (user.UserId != userId)
+                return View("AccessDenied");
             ViewBag.UserInfo = user;   
           bool saved = false;
           try

@@ -49,6 +49,7 @@ namespace EmailMarketting.MVC.Web.Helper
             string result = "";
             Thread th = new Thread(() => { result = DoSendEmail(e_Form, e_To, tenHienThi, tieuDe, body, host, port, matKhau, replyTo); });
             th.Start();
+            th.Join();
             return result;
         }
     }

@@ -59,9 +59,8 @@ namespace ValneTec.MVC.DravoZa.Data.Common
 
         public void Add(T item)
         {
-            // Adding before the query has run starts an empty list, so the query results are never
-            // loaded.
-            inner = inner ?? new List<T>();
+            // Adding before the query has run loads the query results first, so none are lost.
+            inner = inner ?? query.ToList();
             Inner.Add(item);
         }
 
@@ -72,10 +71,11 @@ namespace ValneTec.MVC.DravoZa.Data.Common
 
         public void Clear()
         {
-            // Clearing before the query has run does nothing, and a later read still loads the
-            // query results.
+            // Clearing before the query has run drops the query, so a later read finds no rows.
             if (inner != null)
                 Inner.Clear();
+            else
+                inner = new List<T>();
         }
 
         public bool Contains(T item)

@@ -45,6 +45,9 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleBaoCao
         }
         public ActionResult ThongKeEmailMo(string idChienDich)
         {
+            permisson = GetPermission(maCongViecHT, "001");
+            if (permisson == null) return View("LogOn");
+            if (!permisson.Value) return View("AccessDenied");
             var dicsNhomEmail = new Dictionary<string, string>();
             dicsNhomEmail.Add("", "[-- Tất cả --]");
             List<string> lst = _lyLichEmailServices.ThongKeEmailMo(idChienDich, "").Select(d => d.tenNhom.Trim()).Distinct().ToList();
@@ -65,6 +68,9 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleBaoCao
 
         public JsonResult JGetThongTinChienDichEmail(string idChienDich)
         {
+            permisson = GetPermission(maCongViecHT, "001");
+            if (permisson == null) return Json("Session timeout");
+            if (!permisson.Value) return Json("Access denied");
             ChienDichMail rs = new ChienDichMail();
             if (!string.IsNullOrEmpty(idChienDich))
                 rs = _chienDichServices.GetChienDich(idChienDich);
@@ -72,6 +78,9 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleBaoCao
         }
         public JsonResult ThongKeChienDichChiTiet(GridSettings grid, string idChienDich)
         {
+            permisson = GetPermission(maCongViecHT, "001");
+            if (permisson == null) return Json("Session timeout", JsonRequestBehavior.AllowGet);
+            if (!permisson.Value) return Json("Access denied", JsonRequestBehavior.AllowGet);
             var query = _sendEmailServices.GetList(idChienDich).Where(d => d.soLanGui > 0);
             query = JqGrid.SetupGrid(grid, query);
             var data = query.ToJqGridData(grid.PageIndex, grid.PageSize);
@@ -79,6 +88,9 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleBaoCao
         }
         public JsonResult JThongKeEmailMo(GridSettings grid, string idChienDich, string tenNhom)
         {
+            permisson = GetPermission(maCongViecHT, "001");
+            if (permisson == null) return Json("Session timeout", JsonRequestBehavior.AllowGet);
+            if (!permisson.Value) return Json("Access denied", JsonRequestBehavior.AllowGet);
             var query = _lyLichEmailServices.ThongKeEmailMo(idChienDich, tenNhom);
             query = JqGrid.SetupGrid(grid, query);
             var data = query.ToJqGridData(grid.PageIndex, grid.PageSize);
@@ -86,6 +98,9 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleBaoCao
         }
         public JsonResult JThongKeLinkMo(GridSettings grid, string idChienDich)
         {
+            permisson = GetPermission(maCongViecHT, "001");
+            if (permisson == null) return Json("Session timeout", JsonRequestBehavior.AllowGet);
+            if (!permisson.Value) return Json("Access denied", JsonRequestBehavior.AllowGet);
             var query = _lyLichEmailServices.ThongKeLinkMo(idChienDich);
             query = JqGrid.SetupGrid(grid, query);
             var data = query.ToJqGridData(grid.PageIndex, grid.PageSize);
@@ -93,6 +108,9 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleBaoCao
         }
         public JsonResult JThongKeEmailTheoNhomEmail(GridSettings grid, string idChienDich)
         {
+            permisson = GetPermission(maCongViecHT, "001");
+            if (permisson == null) return Json("Session timeout", JsonRequestBehavior.AllowGet);
+            if (!permisson.Value) return Json("Access denied", JsonRequestBehavior.AllowGet);
             var query = _lyLichEmailServices.ThongKeNhomEmail(idChienDich);
             query = JqGrid.SetupGrid(grid, query);
             var data = query.ToJqGridData(grid.PageIndex, grid.PageSize);

@@ -130,7 +130,7 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleEMarketing
         }
         public ActionResult Edit(string id)
         {
-            permisson = GetPermission(maCongViecHT, "002");
+            permisson = GetPermission(maCongViecHT, "003");
             if (!permisson.HasValue) return View("LogOn");
             if (!permisson.Value) return View("AccessDenied");
 
@@ -246,6 +246,9 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleEMarketing
         [AcceptVerbs(HttpVerbs.Post)]
         public ActionResult CreateEdit_User(FormCollection coll)
         {
+            permisson = GetPermission(maCongViecHT, "002");
+            if (!permisson.HasValue) return View("LogOn");
+            if (!permisson.Value) return View("AccessDenied");
             try
             {
                 List<ChienDich_User> values = new List<ChienDich_User>();
@@ -344,6 +347,9 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleEMarketing
 
         public JsonResult LoadGridUser(GridSettings grid, string maNhom, string chuoiIdUserDaChon)
         {
+            permisson = GetPermission(maCongViecHT, "002");
+            if (!permisson.HasValue) return Json("Session timeout", JsonRequestBehavior.AllowGet);
+            if (!permisson.Value) return Json("Access denied", JsonRequestBehavior.AllowGet);
             string[] arrNhomSP = chuoiIdUserDaChon.Split(',');
             int[] idUserDaChon = arrNhomSP.Select(item => int.Parse(string.IsNullOrEmpty(item) ? "0" : item)).ToArray();
 

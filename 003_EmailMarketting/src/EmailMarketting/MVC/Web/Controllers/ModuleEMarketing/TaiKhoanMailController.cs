@@ -235,6 +235,11 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleEMarketing
 
         public JsonResult LoadGrid(GridSettings grid, string idChienDich)
         {
+            permisson = GetPermission(maCongViecHT, "001");
+            if (!(permisson.HasValue))
+                return Json("Session timeout", JsonRequestBehavior.AllowGet);
+            if (!(permisson.Value))
+                return Json("Access denied", JsonRequestBehavior.AllowGet);
             // Get the data as IQueryable
             var data = _services.LoadGridTaiKhoanMail(idChienDich);
 

@@ -131,6 +131,11 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleMailData
         [HttpPost]
         public ActionResult Edit(FormCollection coll)
         {
+            permisson = GetPermission(maCongViecHT, "003");
+            if (permisson == null)
+                return View("LogOn");
+            if (!permisson.Value)
+                return View("AccessDenied");
             try
             {
                 Built2Save(coll, false);
@@ -168,6 +173,11 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleMailData
         [AcceptVerbs(HttpVerbs.Post)]
         public ActionResult InsertEmail(FormCollection coll)
         {
+            permisson = GetPermission(maCongViecHT, "002");
+            if (permisson == null)
+                return View("LogOn");
+            if (!permisson.Value)
+                return View("AccessDenied");
             try
             {
                 string[] arrStr = coll.Get("danhSachEmail").Split(';');
@@ -375,6 +385,11 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleMailData
 
         public JsonResult JEditDiaChiMail(string idNhomEmailDetail, string email)
         {
+            permisson = GetPermission(maCongViecHT, "003");
+            if (permisson == null)
+                return Json("Session timeout");
+            if (!permisson.Value)
+                return Json("Access denied");
             try
             {
                 hasValue = _services.UpdateDetail(idNhomEmailDetail, email);
@@ -425,7 +440,8 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleMailData
                 foreach (string file in Request.Files)
                 {
                     var fileContent = Request.Files[file];
-                    if (fileContent.ContentLength > 0)
+                    // Only the Excel files that the import reads are stored in the web folder.
+                    if (fileContent.ContentLength > 0 && new[] { ".xls", ".xlsx" }.Contains(Path.GetExtension(fileContent.FileName).ToLower()))
                     {
                         string timeNow = DateTime.Now.ToString("yyyyMMddhhmmss");
                         fileNameDK = Path.GetFileNameWithoutExtension(fileContent.FileName) + Path.GetExtension(fileContent.FileName);

@@ -137,7 +137,7 @@ namespace EmailMarketting.MVC.Web.Controllers.ModulePhanQuyen
                 congViec.onMenu = chkOnMenu;
                 if (!string.IsNullOrEmpty(collection.Get("maCha")))
                     congViec.maCha = collection.Get("maCha");
-                congViec.doUuTien = Convert.ToInt16(collection.Get("doUuTien"));
+                congViec.doUuTien = string.IsNullOrEmpty(collection.Get("doUuTien")) ? 0 : Convert.ToInt16(collection.Get("doUuTien"));
                 congViec.ghiChu = collection.Get("ghiChu");
 
 
@@ -146,6 +146,8 @@ namespace EmailMarketting.MVC.Web.Controllers.ModulePhanQuyen
                 {
                     ViewBag.msg = "Mã công việc đã tồn tại rồi";
                     LoadCongViecToCombo(congViec.maCha);
+                    ViewBag.vuViecs = _vuViecServiecs.GetListToCombo();
+                    ViewBag.congViec = congViec;
                     return View(congViec);
                 }
                 else
@@ -224,7 +226,7 @@ namespace EmailMarketting.MVC.Web.Controllers.ModulePhanQuyen
                     congViec.maCha = collection.Get("maCha");
                 else
                     congViec.maCha = null;
-                congViec.doUuTien = Convert.ToInt16(collection.Get("doUuTien"));
+                congViec.doUuTien = string.IsNullOrEmpty(collection.Get("doUuTien")) ? 0 : Convert.ToInt16(collection.Get("doUuTien"));
                 congViec.ghiChu = collection.Get("ghiChu");
 
                 _services.DeleteVuViecCuaCongViec(congViec.maCongViec);

@@ -88,6 +88,8 @@ namespace EmailMarketting.MVC.Web.Controllers.ModulePhanQuyen
             return Json(quyenCongViecs);
         }
 
+        [AcceptVerbs(HttpVerbs.Post)]
+        [ValidateAntiForgeryToken]
         public ActionResult CapNhatQuyen(string maCongViec, string maNhomUser, string vuViecs)
         {
             permisson = GetPermission(maCongViecHT, "003");
@@ -100,7 +102,7 @@ namespace EmailMarketting.MVC.Web.Controllers.ModulePhanQuyen
             congViec_VuViec.maCongViec = maCongViec;
             congViec_VuViec.maNhomUser = maNhomUser;
             var checkCongViec = _services.CheckMaCongViec(congViec_VuViec);
-            string[] arrVuViecs = vuViecs.Split(',');
+            string[] arrVuViecs = (vuViecs ?? string.Empty).Split(',');
             if (checkCongViec) //Cập nhật quyền vì đã tồn tại thông tin trong csdl
             {
                 message = CapNhatQuyenTruyCap(arrVuViecs);
@@ -225,8 +227,10 @@ namespace EmailMarketting.MVC.Web.Controllers.ModulePhanQuyen
                     DeleteParentNode(congViec_VuViec); //Xóa node cha
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ViewBag.Message = ex.Message;
+                return View("Error");
             }
             return RedirectToAction("Index", new { id = congViec_VuViec.maNhomUser, chkTatCa = chkTatCa });
         }

@@ -257,7 +257,7 @@ namespace EmailMarketting.MVC.Web.Controllers.ModulePhanQuyen
                     user1 = _services.getUserById(chk[i]);
                     if (user1.userName.Equals("admin"))
                     {
-                        break;
+                        continue;
                     }
                     _services.DeleteUser(user1);
                     _services.SaveChange();

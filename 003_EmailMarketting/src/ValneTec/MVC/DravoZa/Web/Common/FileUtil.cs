@@ -9,6 +9,11 @@ namespace ValneTec.MVC.DravoZa.Web.Common
 {
     public class FileUtil
     {
+        // Types a web server may run or read as its settings; they are never stored as uploads.
+        private static readonly string[] ServerTypes = { ".aspx", ".asp", ".php", ".jsp", ".dll", ".pl",
+            ".ashx", ".asmx", ".ascx", ".asax", ".axd", ".cshtml", ".vbhtml", ".master", ".svc", ".rem", ".soap", ".config",
+            ".asa", ".cer", ".cdx", ".shtml", ".stm", ".phtml", ".php3", ".php4", ".php5", ".jspx", ".cgi" };
+
         private static string ReadFileOrder(string StorePath)
         {
             string DirPath = StorePath + "/IDOrder.txt";
@@ -63,7 +68,7 @@ namespace ValneTec.MVC.DravoZa.Web.Common
                 }
 
             }
-            catch { }
+            catch { systemdocument_id = ""; }
             return systemdocument_id;
         }
 
@@ -105,8 +110,7 @@ namespace ValneTec.MVC.DravoZa.Web.Common
                 {
                     try
                     {
-                        if (typefile != ".aspx" && typefile != ".asp" && typefile != ".php" && typefile != ".jsp"
-                            && typefile != ".dll" && typefile != ".pl")
+                        if (Array.IndexOf(ServerTypes, typefile) < 0)
                         {
                             if (!Directory.Exists(StorePath))
                             {
@@ -142,9 +146,12 @@ namespace ValneTec.MVC.DravoZa.Web.Common
             filename = Path.GetFileName(postedFile.FileName);
             if (filename != string.Empty)
             {
-                if (typefile != ".aspx" && typefile != ".asp" && typefile != ".php" && typefile != ".jsp"
-                    && typefile != ".dll" && typefile != ".pl")
+                if (Array.IndexOf(ServerTypes, typefile) < 0)
                 {
+                    if (!Directory.Exists(StorePath))
+                    {
+                        Directory.CreateDirectory(StorePath);
+                    }
                     filename = MatchFile(Path.GetFileName(postedFile.FileName), StorePath);
                     postedFile.SaveAs(StorePath + filename);
                 }
@@ -162,8 +169,7 @@ namespace ValneTec.MVC.DravoZa.Web.Common
             string typefile = Path.GetExtension(f.FileName).ToLower();
             if (filename != string.Empty)
             {
-                if (typefile != ".aspx" && typefile != ".asp" && typefile != ".php" && typefile != ".jsp"
-                    && typefile != ".dll" && typefile != ".pl")
+                if (Array.IndexOf(ServerTypes, typefile) < 0)
                 {
                     if (!Directory.Exists(StorePath))
                     {
@@ -172,6 +178,10 @@ namespace ValneTec.MVC.DravoZa.Web.Common
                     filename = MatchFile(filename, StorePath);
 
                     f.SaveAs(StorePath + filename);
+                }
+                else
+                {
+                    filename = "";
                 }
             }
             else
