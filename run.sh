@@ -4,7 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$PWD
-WEB=$ROOT/003_EmailMarketting/src/EmailMarketting/MVC/Web
+WEB=$ROOT/EmailMarketting/src/EmailMarketting/MVC/Web
 RUN=$ROOT/.run
 PORT=8080
 FCGI_PORT=9000
@@ -34,7 +34,7 @@ start_db() {
         pg_ctlcluster "$ver" main start
         PG_STARTED=$ver
     fi
-    bash "$ROOT/001_EmailMarkettingMVCData/sql/create-db.sh"
+    bash "$ROOT/EmailMarkettingMVCData/sql/create-db.sh"
 }
 
 build() {

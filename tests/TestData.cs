@@ -41,7 +41,7 @@ namespace EmailMarketting.Tests
 
         public static string WebRoot
         {
-            get { return Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../003_EmailMarketting/src/EmailMarketting/MVC/Web")); }
+            get { return Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../EmailMarketting/src/EmailMarketting/MVC/Web")); }
         }
     }
 }

@@ -3,7 +3,7 @@
 // connection (ServerVersion 10.50.1600, MultipleActiveResultSets) and sends T-SQL; the command
 // rewrites it into PostgreSQL (TSql.Rewrite) and runs it through Npgsql over the same connection
 // string; the reader's typed getters convert the values PostgreSQL returns into the types LINQ to
-// SQL asks for. Schema conventions it relies on (001_EmailMarkettingMVCData/sql/schema.sql): Bit
+// SQL asks for. Schema conventions it relies on (EmailMarkettingMVCData/sql/schema.sql): Bit
 // columns are integer 0/1 (bool parameters are sent as 0/1), and an operator text + text
 // (concatenation) exists, so T-SQL string "+" is left as it is.
 using System;
