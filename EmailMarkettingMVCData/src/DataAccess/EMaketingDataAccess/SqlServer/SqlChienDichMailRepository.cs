@@ -67,7 +67,7 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
         /// Copies the editable fields onto the entity; KhachHang and GoiEmail must be non-null,
         /// otherwise reading their ID throws.
         /// </summary>
-        void SetDate(ChienDichMail item, ref E_ChienDichEmail _item)
+        void SetData(ChienDichMail item, ref E_ChienDichEmail _item)
         {
             _item.tenChienDich = item.TenChienDich;
             _item.noiDungChienDich = item.NoiDungChienDich;
@@ -90,7 +90,7 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
                 var _item = new E_ChienDichEmail();
                 _item.id = item.ID;
 
-                SetDate(item, ref _item);
+                SetData(item, ref _item);
                 _dataContext.E_ChienDichEmails.InsertOnSubmit(_item);
                 _dataContext.SubmitChanges();
                 return null;
@@ -107,10 +107,10 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
         {
             try
             {
-                // SingleOrDefault yields null when no campaign has this id; SetDate then throws
+                // SingleOrDefault yields null when no campaign has this id; SetData then throws
                 // and the text is returned as the error.
                 var _item = _dataContext.E_ChienDichEmails.Where(d => d.id.Equals(item.ID)).SingleOrDefault();
-                SetDate(item, ref _item);
+                SetData(item, ref _item);
                 _dataContext.SubmitChanges();
                 return null;
             }
@@ -153,16 +153,16 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
             {
                 var _cds=_dataContext.E_ChienDich_Users.Where(d=>d.idChienDich.Equals(idChienDich));
                _dataContext.E_ChienDich_Users.DeleteAllOnSubmit(_cds);
-               List<E_ChienDich_User> _cds1 = new List<E_ChienDich_User>();
+               List<E_ChienDich_User> _newCds = new List<E_ChienDich_User>();
                foreach (var _i in cds)
                {
                    E_ChienDich_User _cd = new E_ChienDich_User();
                    _cd.id = _i.id;
                    _cd.idChienDich = idChienDich;
                    _cd.userId = _i.user.UserId;
-                   _cds1.Add(_cd);
+                   _newCds.Add(_cd);
                }
-               _dataContext.E_ChienDich_Users.InsertAllOnSubmit(_cds1);
+               _dataContext.E_ChienDich_Users.InsertAllOnSubmit(_newCds);
                   _dataContext.SubmitChanges();
                   return null;
             }

@@ -57,17 +57,17 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
                      };
             return rs;
         }
-        #region common methods for Voucher
+        #region common methods for NhomEmail
         public string Insert(EmailMarketting.MVC.Data.Models.EmailMarketing.NhomEmail item)
         {
             try
             {
-                E_NhomEmail _voucher = new E_NhomEmail();
+                E_NhomEmail _nhomEmail = new E_NhomEmail();
                 // The group id comes from the caller and is not generated here.
-                _voucher.id = item.ID;
-                _voucher.tenNhom = item.TenNhom;
-                _voucher.ghiChu = item.GhiChu;
-                _dataContext.E_NhomEmails.InsertOnSubmit(_voucher);
+                _nhomEmail.id = item.ID;
+                _nhomEmail.tenNhom = item.TenNhom;
+                _nhomEmail.ghiChu = item.GhiChu;
+                _dataContext.E_NhomEmails.InsertOnSubmit(_nhomEmail);
                 _dataContext.SubmitChanges();
                 return null;
             }
@@ -83,9 +83,9 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
             {
                 // SingleOrDefault returns null when no group has this ID, and the next line then
                 // throws; the catch turns that into the returned error text.
-                E_NhomEmail _voucher = _dataContext.E_NhomEmails.Where(d => d.id.Equals(item.ID)).SingleOrDefault();
-                _voucher.tenNhom = item.TenNhom;
-                _voucher.ghiChu = item.GhiChu;
+                E_NhomEmail _nhomEmail = _dataContext.E_NhomEmails.Where(d => d.id.Equals(item.ID)).SingleOrDefault();
+                _nhomEmail.tenNhom = item.TenNhom;
+                _nhomEmail.ghiChu = item.GhiChu;
                 _dataContext.SubmitChanges();
                 return null;
             }
@@ -114,7 +114,7 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
             }
         }
         #endregion
-        #region common methods for VoucherDetail
+        #region common methods for NhomEmailChiTiet
         public IQueryable<EmailMarketting.MVC.Data.Models.EmailMarketing.NhomEmailChiTiet> FindAllDetails()
         {
             var rs = from p in _dataContext.E_NhomEmailChiTiets.OrderByDescending(p => p.id)

@@ -33,68 +33,68 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
         /// </summary>
         public IQueryable<SendEmail> FindAll()
         {
-            var dataContext = from p in _dataContext.E_SendMails
-                              orderby p.id descending
-                              select new SendEmail()
-                              {
-                                  ID = p.id,
-                                  chienDichMail = new ChienDichMail()
-                                  {
-                                      ID = p.idChienDichMail,
-                                      TenChienDich = p.E_ChienDichEmail.tenChienDich,
-                                  },
-                                  taiKhoanMail = new TaiKhoanMail()
-                                  {
-                                      ID = p.idTaiKhoanMail,
-                                      HoTen = p.E_TaiKhoanMail.hoTen,
-                                      Email = p.E_TaiKhoanMail.email
-                                  },
-                                  tieuDeEmail = p.tieuDeEmail,
-                                  replyBy = p.replyBy,
-                                  noiDungEmail = p.noiDungEmail,
-                                  noiDungEmailGui = p.noiDungEmailGui,
-                                  ngayLap = p.ngayLap,
-                                  nguoiLap = new EmailMarketting.MVC.Data.Models.PhanQuyen.Users()
-                                  {
-                                      UserId = p.nguoiLap ?? 0,
-                                      hoTen = (from d in _dataContext.HT_Users where d.userId == p.nguoiLap select d.hoTen).FirstOrDefault()
-                                  },
-                                  ngayGui = p.ngayGui,
-                                  nguoiGui = new EmailMarketting.MVC.Data.Models.PhanQuyen.Users()
-                                  {
-                                      UserId = p.nguoiGui ?? 0,
-                                      hoTen = (from d in _dataContext.HT_Users where d.userId == p.nguoiGui select d.hoTen).FirstOrDefault()
-                                  },
-                                  soLanGui = p.soLanGuiMail ?? 0,
-                                  danhSachEmailLe = p.danhSachEmailLe,
+            var q = from p in _dataContext.E_SendMails
+                    orderby p.id descending
+                    select new SendEmail()
+                    {
+                        ID = p.id,
+                        chienDichMail = new ChienDichMail()
+                        {
+                            ID = p.idChienDichMail,
+                            TenChienDich = p.E_ChienDichEmail.tenChienDich,
+                        },
+                        taiKhoanMail = new TaiKhoanMail()
+                        {
+                            ID = p.idTaiKhoanMail,
+                            HoTen = p.E_TaiKhoanMail.hoTen,
+                            Email = p.E_TaiKhoanMail.email
+                        },
+                        tieuDeEmail = p.tieuDeEmail,
+                        replyBy = p.replyBy,
+                        noiDungEmail = p.noiDungEmail,
+                        noiDungEmailGui = p.noiDungEmailGui,
+                        ngayLap = p.ngayLap,
+                        nguoiLap = new EmailMarketting.MVC.Data.Models.PhanQuyen.Users()
+                        {
+                            UserId = p.nguoiLap ?? 0,
+                            hoTen = (from d in _dataContext.HT_Users where d.userId == p.nguoiLap select d.hoTen).FirstOrDefault()
+                        },
+                        ngayGui = p.ngayGui,
+                        nguoiGui = new EmailMarketting.MVC.Data.Models.PhanQuyen.Users()
+                        {
+                            UserId = p.nguoiGui ?? 0,
+                            hoTen = (from d in _dataContext.HT_Users where d.userId == p.nguoiGui select d.hoTen).FirstOrDefault()
+                        },
+                        soLanGui = p.soLanGuiMail ?? 0,
+                        danhSachEmailLe = p.danhSachEmailLe,
 
-                                  soLuongEmail = (int)p.E_SenMailChiTiets.Count(),
-                                  soLuongEmailMo = (int)p.E_LyLichEmails.Where(d => d.soLuongEmailMo == 1).Count(),
-                                  soLuongLinkMo = (int)p.E_LyLichEmails.Where(d => d.soLuongLinkMo == 1).Count(),
-                              };
-            return dataContext;
+                        soLuongEmail = (int)p.E_SenMailChiTiets.Count(),
+                        soLuongEmailMo = (int)p.E_LyLichEmails.Where(d => d.soLuongEmailMo == 1).Count(),
+                        soLuongLinkMo = (int)p.E_LyLichEmails.Where(d => d.soLuongLinkMo == 1).Count(),
+                    };
+            return q;
         }
         public IQueryable<SendEmailChiTiet> FindAllDetails()
         {
-            var dataContext = from p in _dataContext.E_SenMailChiTiets
-                              orderby p.id descending
-                              select new SendEmailChiTiet()
-                              {
-                                  ID = p.id,
-                                  idSendEmail = p.idSenMail,
-                                  email = p.email,
-                                  trangThai = p.trangThai ?? 0,
-                                  idNhomEmailChiTiet = p.idNhomEmailChiTiet,
-                                  soLuongEmailMo = (int)(p.E_LyLichEmails.Sum(d => d.soLuongEmailMo) ?? 0),
-                                  soLuongLinkMo = (int)(p.E_LyLichEmails.Sum(d => d.soLuongLinkMo) ?? 0),
-                                  sendEmail_NhomEmail = new SendEmail_NhomEmail()
-                                  {
-                                      ID = p.idSendMail_NhomEmail
-                                  },
-                                  sex = p.Sex,
-                                  name = p.Name
-                              };
-            return dataContext;
+            var q = from p in _dataContext.E_SenMailChiTiets
+                    orderby p.id descending
+                    select new SendEmailChiTiet()
+                    {
+                        ID = p.id,
+                        idSendEmail = p.idSenMail,
+                        email = p.email,
+                        trangThai = p.trangThai ?? 0,
+                        idNhomEmailChiTiet = p.idNhomEmailChiTiet,
+                        soLuongEmailMo = (int)(p.E_LyLichEmails.Sum(d => d.soLuongEmailMo) ?? 0),
+                        soLuongLinkMo = (int)(p.E_LyLichEmails.Sum(d => d.soLuongLinkMo) ?? 0),
+                        sendEmail_NhomEmail = new SendEmail_NhomEmail()
+                        {
+                            ID = p.idSendMail_NhomEmail
+                        },
+                        sex = p.Sex,
+                        name = p.Name
+                    };
+            return q;
         }
         /// <summary>
         /// Returns null on success, or the exception text on failure.
@@ -215,12 +215,12 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
                 var lstLyLich = new List<E_LyLichEmail>();
 
                 #region click email
-                var tmp = from d in _dataContext.E_SenMailChiTiets where d.idSenMail.Equals(idSendEmail) select d;
+                var chiTiets = from d in _dataContext.E_SenMailChiTiets where d.idSenMail.Equals(idSendEmail) select d;
                 // Random.Next(n) returns 0 to n-1, so Skip picks one recipient of this send at
                 // random. With no recipients Next returns 0, FirstOrDefault gives null, and
                 // reading its id throws into the catch below.
-                var index = new Random().Next(tmp.Count());
-                var itemSendMailChiTiet = tmp.Skip(index).FirstOrDefault();
+                var index = new Random().Next(chiTiets.Count());
+                var itemSendMailChiTiet = chiTiets.Skip(index).FirstOrDefault();
 
                 var lyLich = new E_LyLichEmail();
                 // The history id joins year, month, day, tick count and soThuTu. The link event
@@ -253,13 +253,13 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
                 var link = string.Empty;
                 if (soLuongLinkMo > 0)
                 {
-                    var tmpLink = from d in _dataContext.E_SendEmail_Links where d.idSendEmail.Equals(idSendEmail) select d;
-                    var indexLink = tmpLink.Count();
+                    var links = from d in _dataContext.E_SendEmail_Links where d.idSendEmail.Equals(idSendEmail) select d;
+                    var indexLink = links.Count();
                     // This picks one tracked link of this send at random, the same way recipients
                     // are picked. If the send has no links, reading .link on null throws.
                     var indexMaxLink = new Random().Next(indexLink);
 
-                    link = tmpLink.Skip(indexMaxLink).FirstOrDefault().link;
+                    link = links.Skip(indexMaxLink).FirstOrDefault().link;
 
                     lyLich = new E_LyLichEmail();
                     lyLich.id = "F-" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + DateTime.Now.Ticks.ToString() + (soThuTu + 1).ToString();
@@ -308,42 +308,42 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
             var listObjs = from d in _dataContext.E_SenMail_NhomEmails where d.idSenMail.Equals(itemSendEmail.ID) select d;
             _dataContext.E_SenMail_NhomEmails.DeleteAllOnSubmit(listObjs);
 
-            var obj = new List<E_SenMail_NhomEmail>();
+            var items = new List<E_SenMail_NhomEmail>();
             E_SenMail_NhomEmail item = null;
-            foreach (SendEmail_NhomEmail obj1 in itemSendEmail.nhomEmails)
+            foreach (SendEmail_NhomEmail nhomEmail in itemSendEmail.nhomEmails)
             {
                 item = new E_SenMail_NhomEmail();
-                item.id = obj1.ID;
-                item.tenNhom = obj1.tenNhom;
-                item.soLuongEmail = (decimal?)obj1.soLuongEmail;
+                item.id = nhomEmail.ID;
+                item.tenNhom = nhomEmail.tenNhom;
+                item.soLuongEmail = (decimal?)nhomEmail.soLuongEmail;
                 item.idSenMail = itemSendEmail.ID;
-                item.idNhomEmail = obj1.idNhomEmail;
-                item.isNhomEmail = obj1.isNhomEmail;
-                item.idChienDichMail = obj1.idChienDichMail;
-                obj.Add(item);
+                item.idNhomEmail = nhomEmail.idNhomEmail;
+                item.isNhomEmail = nhomEmail.isNhomEmail;
+                item.idChienDichMail = nhomEmail.idChienDichMail;
+                items.Add(item);
             }
 
-            _dataContext.E_SenMail_NhomEmails.InsertAllOnSubmit(obj);
+            _dataContext.E_SenMail_NhomEmails.InsertAllOnSubmit(items);
         }
         private void InsertLinks(SendEmail itemSendEmail)
         {
             var listObjs = from d in _dataContext.E_SendEmail_Links where d.idSendEmail.Equals(itemSendEmail.ID) select d;
             _dataContext.E_SendEmail_Links.DeleteAllOnSubmit(listObjs);
 
-            var obj = new List<E_SendEmail_Link>();
+            var items = new List<E_SendEmail_Link>();
             E_SendEmail_Link item = null;
-            foreach (SendEmail_Link obj1 in itemSendEmail.links)
+            foreach (SendEmail_Link sendEmailLink in itemSendEmail.links)
             {
                 item = new E_SendEmail_Link();
-                item.id = obj1.id;
+                item.id = sendEmailLink.id;
                 // The link's parent id comes from the link model itself, not from
                 // itemSendEmail.ID.
-                item.idSendEmail = obj1.idSendEmail;
-                item.link = obj1.link;
-                obj.Add(item);
+                item.idSendEmail = sendEmailLink.idSendEmail;
+                item.link = sendEmailLink.link;
+                items.Add(item);
             }
 
-            _dataContext.E_SendEmail_Links.InsertAllOnSubmit(obj);
+            _dataContext.E_SendEmail_Links.InsertAllOnSubmit(items);
         }
         /// <summary>
         /// Replaces groups, links and recipients by deleting current rows for the send and
@@ -358,36 +358,36 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
             var listObjs = from d in _dataContext.E_SenMailChiTiets where d.idSenMail.Equals(itemSendEmail.ID) select d;
             _dataContext.E_SenMailChiTiets.DeleteAllOnSubmit(listObjs);
 
-            var obj = new List<E_SenMailChiTiet>();
+            var items = new List<E_SenMailChiTiet>();
             E_SenMailChiTiet item = null;
-            foreach (SendEmailChiTiet obj1 in itemSendEmail.sendEmailChiTiet)
+            foreach (SendEmailChiTiet chiTiet in itemSendEmail.sendEmailChiTiet)
             {
                 item = new E_SenMailChiTiet();
-                item.id = obj1.ID;
-                item.idSenMail = obj1.idSendEmail;
+                item.id = chiTiet.ID;
+                item.idSenMail = chiTiet.idSendEmail;
                 // Every recipient must carry a sendEmail_NhomEmail, or this throws.
-                item.idSendMail_NhomEmail = obj1.sendEmail_NhomEmail.ID;
-                item.email = obj1.email;
-                item.trangThai = obj1.trangThai;
-                item.idNhomEmailChiTiet = obj1.idNhomEmailChiTiet;
-                item.Sex = obj1.sex;
-                item.Name = obj1.name;
-                obj.Add(item);
+                item.idSendMail_NhomEmail = chiTiet.sendEmail_NhomEmail.ID;
+                item.email = chiTiet.email;
+                item.trangThai = chiTiet.trangThai;
+                item.idNhomEmailChiTiet = chiTiet.idNhomEmailChiTiet;
+                item.Sex = chiTiet.sex;
+                item.Name = chiTiet.name;
+                items.Add(item);
             }
 
-            _dataContext.E_SenMailChiTiets.InsertAllOnSubmit(obj);
+            _dataContext.E_SenMailChiTiets.InsertAllOnSubmit(items);
         }
 
         public IQueryable<SendEmail_Link> FindAllSendEmail_Link()
         {
-            var dataContext = from p in _dataContext.E_SendEmail_Links
-                              select new SendEmail_Link()
-                              {
-                                  id = p.id,
-                                  idSendEmail = p.idSendEmail,
-                                  link = p.link
-                              };
-            return dataContext;
+            var q = from p in _dataContext.E_SendEmail_Links
+                    select new SendEmail_Link()
+                    {
+                        id = p.id,
+                        idSendEmail = p.idSendEmail,
+                        link = p.link
+                    };
+            return q;
         }
         #endregion
 
@@ -414,18 +414,18 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
             var items = from p in _dataContext.E_SenMail_NhomEmails select p;
             if (idChienDich != null)
                 items = items.Where(p => p.idChienDichMail == idChienDich);
-            var dataContext = from p in items
-                              select new SendEmail_NhomEmail()
-                              {
-                                  ID = p.id,
-                                  tenNhom = p.tenNhom,
-                                  idSenEmail = p.idSenMail,
-                                  idNhomEmail = p.idNhomEmail,
-                                  isNhomEmail = p.isNhomEmail ?? false,
-                                  idChienDichMail = p.idChienDichMail,
-                                  soLuongEmail = (double)(p.soLuongEmail ?? 0)
-                              };
-            return dataContext;
+            var q = from p in items
+                    select new SendEmail_NhomEmail()
+                    {
+                        ID = p.id,
+                        tenNhom = p.tenNhom,
+                        idSenEmail = p.idSenMail,
+                        idNhomEmail = p.idNhomEmail,
+                        isNhomEmail = p.isNhomEmail ?? false,
+                        idChienDichMail = p.idChienDichMail,
+                        soLuongEmail = (double)(p.soLuongEmail ?? 0)
+                    };
+            return q;
         }
     }
 }

@@ -350,8 +350,8 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleEMarketing
             permisson = GetPermission(maCongViecHT, "002");
             if (!permisson.HasValue) return Json("Session timeout", JsonRequestBehavior.AllowGet);
             if (!permisson.Value) return Json("Access denied", JsonRequestBehavior.AllowGet);
-            string[] arrNhomSP = chuoiIdUserDaChon.Split(',');
-            int[] idUserDaChon = arrNhomSP.Select(item => int.Parse(string.IsNullOrEmpty(item) ? "0" : item)).ToArray();
+            string[] arrIdUser = chuoiIdUserDaChon.Split(',');
+            int[] idUserDaChon = arrIdUser.Select(item => int.Parse(string.IsNullOrEmpty(item) ? "0" : item)).ToArray();
 
             IQueryable<Users> data = _userServices.GetListUser(maNhom, idUserDaChon);
 

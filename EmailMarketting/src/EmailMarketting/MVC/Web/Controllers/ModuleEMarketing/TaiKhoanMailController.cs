@@ -47,9 +47,9 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleEMarketing
             {
                 return View("AccessDenied");
             }
-            var j = (id ?? 0) == 0 ? 1 : (id ?? 0);
+            var page = (id ?? 0) == 0 ? 1 : (id ?? 0);
             var count = _services.GetTotalReocord(idChienDich);
-            PagingController("/TaiKhoanMail/Index/", count, j, "");
+            PagingController("/TaiKhoanMail/Index/", count, page, "");
             List<TaiKhoanMail> lstTaiKhoan = new List<TaiKhoanMail>();
             if (count > 0)
             { lstTaiKhoan = _services.GetList(idChienDich, start, offset); }

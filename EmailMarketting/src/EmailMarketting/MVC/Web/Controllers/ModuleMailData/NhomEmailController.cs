@@ -276,12 +276,12 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleMailData
 
                     #region Import File Excel
 
-                    string strPathDangKyKiem = UploadFileToServer();
+                    string strPathExcel = UploadFileToServer();
                     List<NhomEmailChiTiet> lstSource = new List<NhomEmailChiTiet>();
-                    if (!string.IsNullOrEmpty(strPathDangKyKiem))
+                    if (!string.IsNullOrEmpty(strPathExcel))
                     {
 
-                        LinqToExcelProvider providerNew = new LinqToExcelProvider(strPathDangKyKiem);
+                        LinqToExcelProvider providerNew = new LinqToExcelProvider(strPathExcel);
                         EnumerableRowCollection<NhomEmailChiTiet> detailExcels = providerNew.GetWorkSheet("Sheet1")
                     .Select(p => new NhomEmailChiTiet()
                     {
@@ -492,8 +492,8 @@ namespace EmailMarketting.MVC.Web.Controllers.ModuleMailData
 
         public JsonResult LoadGridEmail(GridSettings grid, string idNhomEmail, string chuoiEmailDaChons)
         {
-            string[] arrg = chuoiEmailDaChons.Split(';');
-            var data = _services.LoadGridEmail(idNhomEmail, arrg);
+            string[] arrayEmail = chuoiEmailDaChons.Split(';');
+            var data = _services.LoadGridEmail(idNhomEmail, arrayEmail);
             data = JqGrid.SetupGrid(grid, data);
             return Json(data.ToJqGridData(grid.PageIndex, grid.PageSize), JsonRequestBehavior.AllowGet);
         }

@@ -42,12 +42,12 @@ namespace EmailMarketting.MVC.Web.Controllers.ModulePhanQuyen
                 return View("AccessDenied");
             }
             cbNhom = cbNhom == null ? "" : cbNhom;
-            int idtrangthai = ((id ?? 0) == 0 ? 1 : (int)id);
+            int page = ((id ?? 0) == 0 ? 1 : (int)id);
             int totalRow = _services.GetTotalUsers(cbNhom, search);
             string condition = "?cbNhom=" + cbNhom; ;
             if (!string.IsNullOrEmpty(search))
                 condition += "&search=" + search;
-            PagingController("/Users/Index", totalRow, idtrangthai, condition);
+            PagingController("/Users/Index", totalRow, page, condition);
             
             /*Combo bo phan*/
             HT_NhomUser all = new HT_NhomUser();
