@@ -63,7 +63,7 @@ namespace GalveDex
 			bool T = false;
 			// Strings.Len returns 0 for null, so a null or empty input skips the loop and returns
 			// "".
-			int iLen = (int)(Strings.Len(vnstr));
+			int iLen = Strings.Len(vnstr);
 			int i = 1;
 			while (i <= iLen) {
 				T = false;
@@ -395,7 +395,7 @@ namespace GalveDex
 			string _returnValue = "", ea = "";
 			bool T = false;
 			// Strings.Len(null) is 0, so a null input returns "".
-			int iLen = (int)(Strings.Len(vnstr));
+			int iLen = Strings.Len(vnstr);
 			int i = 1;
 			while (i <= iLen) {
 				T = false;
@@ -714,7 +714,7 @@ namespace GalveDex
 		{
 			string _returnValue = "", ea = "";
 			// A null input gives length 0 and returns "".
-			int iLen = (int)Strings.Len(vnstr);
+			int iLen = Strings.Len(vnstr);
 			for (int i = 1; i <= iLen; i++) {
 				// Only single precomposed characters are matched. A base letter followed by a
 				// separate combining mark falls through unchanged.

@@ -101,7 +101,7 @@ namespace EmailMarketting.MVC.Data.Models.EmailMarketing
                 try
                 {
                     int l = email.Length;
-                    string subEmail = email.Substring(3, l - 3).ToString();
+                    string subEmail = email.Substring(3, l - 3);
                     return "xxx" + subEmail;
 
                 }

@@ -52,8 +52,8 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
 
                                       SoLuongEmailChienDich =p.E_TaiKhoanMails.Where(d=>d.idChienDich.Equals(p.id)).Count(),
                                       soLuongEmailDaGui = (double) _dataContext.E_SenMailChiTiets.Where(d=>p.E_SendMails.Select(x=>x.id).ToArray().Contains(d.idSenMail)).Count(),
-                                      soLuongEmailMo = (double)_dataContext.E_LyLichEmails.Where(d => p.E_SendMails.Select(x => x.id).ToArray().Contains(d.idSenMail) && d.soLuongEmailMo!=(int?)0).Count(),
-                                      soLuongLinkMo = (double)_dataContext.E_LyLichEmails.Where(d => p.E_SendMails.Select(x => x.id).ToArray().Contains(d.idSenMail) && d.soLuongLinkMo != (int?)0).Count(),
+                                      soLuongEmailMo = (double)_dataContext.E_LyLichEmails.Where(d => p.E_SendMails.Select(x => x.id).ToArray().Contains(d.idSenMail) && d.soLuongEmailMo!=0).Count(),
+                                      soLuongLinkMo = (double)_dataContext.E_LyLichEmails.Where(d => p.E_SendMails.Select(x => x.id).ToArray().Contains(d.idSenMail) && d.soLuongLinkMo != 0).Count(),
                                       
                                       soLanGui=(double)p.E_SendMails.Count(),
                                       ngayBatDauGuiChienDich = p.E_SendMails.Min(d => d.ngayGui),

@@ -68,9 +68,9 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
                         soLanGui = p.soLanGuiMail ?? 0,
                         danhSachEmailLe = p.danhSachEmailLe,
 
-                        soLuongEmail = (int)p.E_SenMailChiTiets.Count(),
-                        soLuongEmailMo = (int)p.E_LyLichEmails.Where(d => d.soLuongEmailMo == 1).Count(),
-                        soLuongLinkMo = (int)p.E_LyLichEmails.Where(d => d.soLuongLinkMo == 1).Count(),
+                        soLuongEmail = p.E_SenMailChiTiets.Count(),
+                        soLuongEmailMo = p.E_LyLichEmails.Where(d => d.soLuongEmailMo == 1).Count(),
+                        soLuongLinkMo = p.E_LyLichEmails.Where(d => d.soLuongLinkMo == 1).Count(),
                     };
             return q;
         }
@@ -85,8 +85,8 @@ namespace EmailMarketting.MVC.Data.DataAccess.EMaketingDataAccess.SqlServer
                         email = p.email,
                         trangThai = p.trangThai ?? 0,
                         idNhomEmailChiTiet = p.idNhomEmailChiTiet,
-                        soLuongEmailMo = (int)(p.E_LyLichEmails.Sum(d => d.soLuongEmailMo) ?? 0),
-                        soLuongLinkMo = (int)(p.E_LyLichEmails.Sum(d => d.soLuongLinkMo) ?? 0),
+                        soLuongEmailMo = p.E_LyLichEmails.Sum(d => d.soLuongEmailMo) ?? 0,
+                        soLuongLinkMo = p.E_LyLichEmails.Sum(d => d.soLuongLinkMo) ?? 0,
                         sendEmail_NhomEmail = new SendEmail_NhomEmail()
                         {
                             ID = p.idSendMail_NhomEmail

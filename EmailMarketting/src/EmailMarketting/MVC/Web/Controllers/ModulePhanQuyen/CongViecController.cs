@@ -158,7 +158,7 @@ namespace EmailMarketting.MVC.Web.Controllers.ModulePhanQuyen
                         {
                             HT_VuViecCuaCongViec temp = new HT_VuViecCuaCongViec();
                             temp.maCongViec = congViec.maCongViec;
-                            temp.maVuViec = maVuViec[i].ToString();
+                            temp.maVuViec = maVuViec[i];
                             vuViecCuaCongViec.Add(temp);
 
                         }
@@ -237,7 +237,7 @@ namespace EmailMarketting.MVC.Web.Controllers.ModulePhanQuyen
                     {
                         HT_VuViecCuaCongViec temp = new HT_VuViecCuaCongViec();
                         temp.maCongViec = congViec.maCongViec;
-                        temp.maVuViec = maVuViec[i].ToString();
+                        temp.maVuViec = maVuViec[i];
                         vuViecCuaCongViec.Add(temp);
 
                     }

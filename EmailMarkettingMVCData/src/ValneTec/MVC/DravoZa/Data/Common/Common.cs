@@ -44,8 +44,7 @@ namespace ValneTec.MVC.DravoZa.Data.Common
             // are replaced by hand. A null str throws.
             Regex regex = new Regex("\\p{IsCombiningDiacriticalMarks}+");
             string strFormD = str.Normalize(System.Text.NormalizationForm.FormD);
-            string abc = regex.Replace(strFormD, String.Empty).Replace('\u0111', 'd').Replace('\u0110', 'D');
-            return abc;
+            return regex.Replace(strFormD, String.Empty).Replace('\u0111', 'd').Replace('\u0110', 'D');
         }
     }
    

@@ -214,8 +214,7 @@ namespace ValneTec.MVC.DravoZa.Data.Common
         /// <returns>Giá trị Prefix + dd + mm + ticks</returns>
         public static string GetPrimaryKeyValue(string prefix)
         {
-            DateTime now = new DateTime();
-            now = DateTime.Now;
+            DateTime now = DateTime.Now;
             // Day and month are not zero-padded, so the key length varies.
             return prefix + now.Day + now.Month + now.Ticks;
         }
